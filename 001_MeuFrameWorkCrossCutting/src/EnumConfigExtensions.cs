@@ -1,0 +1,53 @@
+/*
+ * Reads typed settings keyed by an enum member. The key is the member's XmlEnum name, or its plain
+ * name when it has none, and the fallback comes from its DefaultValue attribute. Each getter
+ * converts that default to its own type before passing it with the key to ConfigurationApp.
+ */
+using System;
+
+namespace MeuFrameWork.CrossCutting
+{
+    public static class EnumConfigExtensions
+    {
+        public static bool GetConfigBool<TEnum>(this TEnum value)
+            where TEnum : struct
+        {
+            // Without a DefaultValue attribute the fallback is false; with one, the attribute
+            // value goes through BooleanUtil.IsTrue.
+            var boolean = ConfigurationApp.GetBool(value.GetXmlEnum(), BooleanUtil.IsTrue(value.GetDefaultValueEnum(false)));
+            return boolean;
+        }
+
+        public static DateTime GetConfigDate<TEnum>(this TEnum value)
+            where TEnum : struct
+        {
+            // Without a DefaultValue attribute the fallback is default(DateTime), which ToDate
+            // returns unchanged.
+            var date = ConfigurationApp.GetDate(value.GetXmlEnum(), value.GetDefaultValueEnum(default(DateTime)).ToDate());
+            return date;
+        }
+
+        public static int GetConfigInt<TEnum>(this TEnum value)
+            where TEnum : struct
+        {
+            var integer = ConfigurationApp.GetInt(value.GetXmlEnum(), value.GetDefaultValueEnum(0).ToInt());
+            return integer;
+        }
+
+        public static double GetConfigReal<TEnum>(this TEnum value)
+            where TEnum : struct
+        {
+            var real = ConfigurationApp.GetReal(value.GetXmlEnum(), value.GetDefaultValueEnum(0d).ToReal());
+            return real;
+        }
+
+        public static string GetConfigStr<TEnum>(this TEnum value)
+            where TEnum : struct
+        {
+            // Without the attribute GetDefaultValueEnum returns null, and Convert.ToString turns
+            // that into an empty string.
+            var str = ConfigurationApp.GetStr(value.GetXmlEnum(), value.GetDefaultValueEnum().ToStr());
+            return str;
+        }
+    }
+}

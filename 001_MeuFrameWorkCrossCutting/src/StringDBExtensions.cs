@@ -1,0 +1,15 @@
+/*
+ * Turns search text into a LIKE pattern: " ab c " becomes "%ab%c%". Blank input is returned
+ * unchanged.
+ */
+namespace MeuFrameWork.CrossCutting
+{
+    public static class StringDBExtensions
+    {
+        public static string ToLikeSelet(this string value)
+        {
+            return !string.IsNullOrWhiteSpace(value) ?
+                $"%{value.Trim().Replace(" ", "%")}%" : value;
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace MeuVirtualMonitor.Domain.Entities
+{
+    public abstract class Entity
+    {
+        protected Entity() { }
+    }
+}

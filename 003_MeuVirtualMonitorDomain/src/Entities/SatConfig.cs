@@ -1,0 +1,11 @@
+namespace MeuVirtualMonitor.Domain.Entities
+{
+    public class SatConfig : Entity
+    {
+        public string Modelo { get; set; }
+        public string Porta { get; set; }
+        public bool IsMostrarConfig { get; set; }
+        public bool IsMostrarPreview { get; set; }
+        public bool IsImprimirResumido { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using MeuVirtualMonitor.Domain.Entities;
+
+namespace MeuVirtualMonitor.Domain.Interfaces.Repositories
+{
+    public interface ITermoLgpdRepository : IRepository<TermoLgpd>
+    {
+        TermoLgpd Carregar();
+    }
+}

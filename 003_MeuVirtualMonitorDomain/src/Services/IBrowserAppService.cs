@@ -1,0 +1,7 @@
+namespace MeuVirtualMonitor.Domain.Services
+{
+    public interface IBrowserAppService : IAppService
+    {
+        object AbrirLocal(object parametros);
+    }
+}

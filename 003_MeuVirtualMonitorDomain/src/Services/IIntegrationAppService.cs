@@ -1,0 +1,8 @@
+namespace MeuVirtualMonitor.Domain.Services
+{
+    public interface IIntegrationAppService
+    {
+        void SetCodeAndStatus(string code, string status);
+        void SetStatus(string code);
+    }
+}

@@ -1,0 +1,7 @@
+namespace MeuVirtualMonitor.Domain.Services
+{
+    public interface IPrinterTagAppService : IAppService
+    {
+        object ImprimirConteudo(object parametros);
+    }
+}

@@ -1,0 +1,7 @@
+namespace MeuVirtualMonitor.Domain.Services
+{
+    public interface IPromptAppService : IAppService
+    {
+        object ExeComando(object parametros);
+    }
+}

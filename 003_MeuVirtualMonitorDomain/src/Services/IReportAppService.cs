@@ -1,0 +1,7 @@
+namespace MeuVirtualMonitor.Domain.Services
+{
+    public interface IReportAppService : IAppService
+    {
+        object ImprimirReport(object parametros);
+    }
+}

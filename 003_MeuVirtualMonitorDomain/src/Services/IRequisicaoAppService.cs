@@ -1,0 +1,9 @@
+using MeuVirtualMonitor.Domain.Interfaces;
+
+namespace MeuVirtualMonitor.Domain.Services
+{
+    public interface IRequisicaoAppService
+    {
+        object Executar(IRequisicao requisicao);
+    }
+}

@@ -1,0 +1,7 @@
+namespace MeuVirtualMonitor.Domain.Services
+{
+    public interface IRichTextAppService : IAppService
+    {
+        object ImprimirRichText(object parametros);
+    }
+}

@@ -1,0 +1,8 @@
+namespace MeuVirtualMonitor.Domain.Services
+{
+    public interface IStatusAppService
+    {
+        void StartOrUpdate();
+        void Stop();
+    }
+}

@@ -1,0 +1,8 @@
+namespace MeuVirtualMonitor.Domain.Types
+{
+    public enum RespostaTipo
+    {
+        Executado,
+        Erro,
+    }
+}

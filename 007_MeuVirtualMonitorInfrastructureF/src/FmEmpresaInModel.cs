@@ -1,0 +1,9 @@
+using MeuVirtualMonitor.Domain.Models;
+
+namespace MeuVirtualMonitor.Infrastructure.FiscalManager
+{
+    public class FmEmpresaInModel : BaseEmpresaInModel
+    {
+
+    }
+}

@@ -1,0 +1,8 @@
+using MeuVirtualMonitor.Domain.Models;
+
+namespace MeuVirtualMonitor.Infrastructure.FiscalManager
+{
+    public class FmImpressoraInModel : BasePrinterInModel
+    {
+    }
+}

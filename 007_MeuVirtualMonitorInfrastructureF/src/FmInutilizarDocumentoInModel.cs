@@ -1,0 +1,20 @@
+using System.Xml.Serialization;
+using MeuFrameWork.CrossCutting;
+
+namespace MeuVirtualMonitor.Infrastructure.FiscalManager
+{
+    [XmlRoot("inutilizarDocumento")]
+    public class FmInutilizarDocumentoInModel: FmBaseInModel
+    {
+        
+    }
+
+    public static class DfeInutilizarDocumentoInModelExtensions
+    {
+        public static FmInutilizarDocumentoInModel GetFmInutilizarDocumentoInModel(this object parametros)
+        {
+            var xml = parametros as string;
+            return xml.GetInstanceComRootXml<FmInutilizarDocumentoInModel>();
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace MeuVirtualMonitor.Infrastructure.Sat
+{
+    public class SatEmpresaInModel : Domain.Models.BaseEmpresaInModel
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using System.Xml.Serialization;
+
+namespace MeuVirtualMonitor.Infrastructure.Sat
+{
+    [XmlRoot("imprimirDanfeCancelamento")]
+    public class SatImprimirDanfeCancelamentoInModel : SatEnviarDadosCancelamentoInModel
+    {
+    }
+}

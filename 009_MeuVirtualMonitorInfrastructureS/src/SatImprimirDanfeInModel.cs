@@ -1,0 +1,9 @@
+using System.Xml.Serialization;
+
+namespace MeuVirtualMonitor.Infrastructure.Sat
+{
+    [XmlRoot("imprimirDanfe")]
+    public class SatImprimirDanfeInModel : SatEnviarDadosVendaInModel
+    {
+    }
+}
