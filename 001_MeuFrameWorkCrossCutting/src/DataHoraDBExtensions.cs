@@ -15,12 +15,11 @@ namespace MeuFrameWork.CrossCutting
             string valor;
             switch (dataTipo)
             {
-                // The quotes are literal characters inside the SQLite format, so the result is
-                // already a quoted text literal. Every other tipo, including null, gets a to_date
-                // call.
+                // The SQLite format wraps the date in quotes, so the result is already a quoted
+                // text literal. Every other tipo, including null, gets a to_date call.
                 case DatabaseTipo.SqLite:
-                    format = "{0}";
-                    valor = "'yyyy-MM-dd HH:mm:ss'";
+                    format = "'{0}'";
+                    valor = "yyyy-MM-dd HH:mm:ss";
                     break;
                 default:
                     format = "to_date('{0}', 'YYYY/MM/DD HH24:MI:SS')";

@@ -26,6 +26,9 @@ namespace MeuFrameWork.CrossCutting
         DataAno,
 
         [DataHoraFormat("HHmm", "HHmmss", "HH:mm", "HH:mm:ss")]
-        Hora
+        Hora,
+
+        [DataHoraFormat("dd/MM/yyyy")]
+        DDMMYYYYComBarras
     }
 }

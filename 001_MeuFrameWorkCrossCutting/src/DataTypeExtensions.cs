@@ -50,13 +50,16 @@ namespace MeuFrameWork.CrossCutting
             return dataType.Converter?.Convert(value, value.GetType(), dataType, null).ToString();
         }
 
-        public static object GetConvertBack(this object value)
+        /// <summary>
+        /// type picks the converter when given; otherwise the value's own type does.
+        /// </summary>
+        public static object GetConvertBack(this object value, Type type = null)
         {
             if (value == null)
                 return null;
 
-            var dataType = GetDataType(value.GetType());
-            return dataType.Converter?.ConvertBack(value, value.GetType(), dataType, null);
+            var dataType = GetDataType(type ?? value.GetType());
+            return dataType.Converter?.ConvertBack(value, type ?? value.GetType(), dataType, null);
         }
     }
 }

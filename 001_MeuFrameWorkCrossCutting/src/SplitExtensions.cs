@@ -30,7 +30,7 @@ namespace MeuFrameWork.CrossCutting
             return index < partes.Length ? partes[index] : null;
         }
 
-        public static string[] GetLista(this string conteudo, char separador)
+        public static string[] GetLista(this string conteudo, char separador = '|')
         {
             // Blank content gives null rather than an empty array.
             return string.IsNullOrWhiteSpace(conteudo) ? null :

@@ -2,7 +2,6 @@
  * Copies the TNS_ADMIN application setting into the environment variable of the same name; a
  * missing setting passes null.
  */
-using MeuFrameWork.Log;
 using System.Configuration;
 
 namespace MeuFrameWork.CrossCutting

@@ -158,7 +158,7 @@ namespace MeuVirtualMonitor.AppService
 				case RequisicaoTipo.REPORT:
 					return _reportAppService.Executar(requisicao);
 			}
-			return RespostaTipo.Falha.GetResposta(_mensagemTipoRequisicaoNaoConfigurada, null, null, requisicao);
+			return RespostaTipo.Erro.GetResposta(_mensagemTipoRequisicaoNaoConfigurada, null, null, requisicao);
 		}
 	}
 

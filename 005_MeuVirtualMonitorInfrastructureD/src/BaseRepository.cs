@@ -6,6 +6,7 @@ namespace MeuVirtualMonitor.Infrastructure.Data
 
     using MeuFrameWork.CrossCutting;
     using MeuVirtualMonitor.Domain.Entities;
+    using MeuVirtualMonitor.Domain.Interfaces;
 
     public class BaseRepository<TEntity> : IRepository<TEntity> where TEntity : Entity
     {

@@ -4,15 +4,15 @@ namespace MeuVirtualMonitor.Domain.Types
 {
     public enum RequisicaoTipo
     {
-        Sat,
-        Printer,
-        Browser,
-        Dfe,
-        FiscalManager,
-        Prompt,
-        RichText,
-        PrinterTag,
-        Report,
+        SAT,
+        PRINTERDIRECT,
+        HTMLWEBBROWSER,
+        DFE,
+        FASTREPORT,
+        CONSOLE,
+        RICHTEXTBOX,
+        PRINTERTAG,
+        REPORT,
     }
 
     public static class RequisicaoTipoExtensions

@@ -1,0 +1,9 @@
+/*
+ * Marks the items that ProcessoUtil schedules.
+ */
+namespace MeuFrameWork.CrossCutting
+{
+    public interface IProcessarModel
+    {
+    }
+}

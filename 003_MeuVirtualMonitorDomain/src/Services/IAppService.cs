@@ -1,0 +1,6 @@
+namespace MeuVirtualMonitor.Domain.Services
+{
+    public interface IAppService
+    {
+    }
+}
