@@ -5,7 +5,7 @@ set -e
 cd "$(dirname "$0")"
 [ "$(id -u)" = 0 ] && SUDO= || SUDO=sudo
 $SUDO apt-get update -qq
-$SUDO env DEBIAN_FRONTEND=noninteractive apt-get install -y -qq mono-complete libgdiplus xvfb xauth cups printer-driver-cups-pdf >/dev/null
+$SUDO env DEBIAN_FRONTEND=noninteractive apt-get install -y -qq mono-complete libgdiplus xvfb xauth cups printer-driver-cups-pdf poppler-utils >/dev/null
 pgrep -x cupsd >/dev/null || $SUDO cupsd
 for i in 1 2 3 4 5 6 7 8 9 10; do lpstat -r >/dev/null 2>&1 && break; sleep 1; done
 $SUDO lpadmin -p PDF -E -v cups-pdf:/ -P /usr/share/ppd/cups-pdf/CUPS-PDF_opt.ppd 2>/dev/null

@@ -20,7 +20,7 @@ namespace MeuVirtualMonitor.Infrastructure.Data
 
         public string GerarCaminhoLogotipo()
         {
-            return CaminhoPadrao.GetPathSubPasta("Imagens", "Logotipo.png", false, null);
+            return CaminhoPadrao.GetPathSubPasta("Imagens", "Logotipo.png", true, null);
         }
 
         public void GravarConteudoLogotipo(byte[] conteudo)
