@@ -28,6 +28,10 @@ namespace MeuVirtualMonitor.AppService
 			container.Register<IStatusAppService, StatusAppService>();
 			container.Register<IIntegrationAppService, IntegrationAppService>();
 			container.Register<INfceConfigAppService, NfceConfigAppService>();
+			container.Register<IBrowserAppService, BrowserAppService>();
+			container.Register<IPromptAppService, PromptAppService>();
+			container.Register<IRichTextAppService, RichTextAppService>();
+			container.Register<IReportAppService, ReportAppService>();
 		}
 	}
 
