@@ -42,6 +42,7 @@ namespace MeuVirtualMonitor.Tests
         public void ConsultaOStatusAutorizaImprimeECancelaUmaNota()
         {
             Assert.Contains("<cStat>107</cStat><xMotivo>Servico em Operacao</xMotivo>", Executar("consultarStatusOperacional", Parametros(65)));
+            Assert.Equal("arquivo de certificado invalido", Erro("consultarStatusOperacional", Parametros(65).Replace("empresa.pfx", "../fora.pfx")));
 
             var nota = Nota(65);
             string autorizacao = null;

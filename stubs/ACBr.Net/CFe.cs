@@ -91,14 +91,9 @@ namespace ACBr.Net.Sat
         [XmlElement("numeroCaixa")] public string NumeroCaixa { get; set; }
     }
 
-    public class CFeEmit
+    /// <summary>The sale's emitter: the cancellation's, then the tax regime.</summary>
+    public class CFeEmit : CFeCancEmit
     {
-        [XmlElement("CNPJ")] public string CNPJ { get; set; }
-        [XmlElement("xNome")] public string XNome { get; set; }
-        [XmlElement("xFant")] public string XFant { get; set; }
-        [XmlElement("enderEmit")] public CFeEnderEmit EnderEmit { get; set; }
-        [XmlElement("IE")] public string IE { get; set; }
-        [XmlElement("IM")] public string IM { get; set; }
         [XmlElement("cRegTrib")] public string CRegTrib { get; set; }
         [XmlElement("cRegTribISSQN")] public string CRegTribISSQN { get; set; }
         [XmlElement("indRatISSQN")] public string IndRatISSQN { get; set; }
