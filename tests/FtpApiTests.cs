@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Text;
@@ -37,6 +38,8 @@ namespace MeuVirtualMonitor.Tests
         {
             public int Id { get; set; }
             public string Nome { get; set; }
+            public decimal Limite { get; set; }
+            public List<string> Tags { get; set; }
         }
 
         [Fact]
@@ -56,7 +59,7 @@ namespace MeuVirtualMonitor.Tests
                     recebidos.Append($"{contexto.Request.HttpMethod} {contexto.Request.Url.AbsolutePath} {contexto.Request.Headers["token"]} {corpo}\n");
                     var falha = contexto.Request.Url.AbsolutePath.EndsWith("/0");
                     contexto.Response.StatusCode = falha ? 500 : 200;
-                    var resposta = Encoding.UTF8.GetBytes("{\"codigoMensagem\":\"OK\",\"mensagem\":\"feito\",\"conteudo\":{\"id\":7,\"nome\":\"Ana\"}}");
+                    var resposta = Encoding.UTF8.GetBytes("{\"codigoMensagem\":\"OK\",\"mensagem\":\"feito\",\"conteudo\":{\"id\":7,\"nome\":\"Ana\",\"limite\":250.75,\"tags\":[\"vip\",\"sp\"]}}");
                     contexto.Response.OutputStream.Write(resposta, 0, resposta.Length);
                     contexto.Response.Close();
                 }
@@ -68,14 +71,16 @@ namespace MeuVirtualMonitor.Tests
                 var lido = api.GetAsync(new Cliente { Id = 7 });
                 Assert.Equal("feito", lido.Mensagem);
                 Assert.Equal("Ana", lido.Conteudo.Nome);
+                Assert.Equal(250.75m, lido.Conteudo.Limite);
+                Assert.Equal(new[] { "vip", "sp" }, lido.Conteudo.Tags);
 
-                var gravado = api.PostAsync(new Cliente { Id = 9, Nome = "Novo" });
+                var gravado = api.PostAsync(new Cliente { Id = 9, Nome = "Novo", Limite = 99.9m, Tags = new List<string> { "x" } });
                 Assert.Equal(HttpStatusCode.OK, gravado.StatusCode);
                 Assert.Equal(7, gravado.Conteudo.Id);
 
                 Assert.Throws<System.ArgumentOutOfRangeException>(() => api.PostAsync(new Cliente()));
                 servidor.Join();
-                Assert.Equal("GET /clientes/7 abc \nPOST /clientes/9 abc {\"id\":9,\"nome\":\"Novo\"}\nPOST /clientes/0 abc {\"id\":0,\"nome\":null}\n", recebidos.ToString());
+                Assert.Equal("GET /clientes/7 abc \nPOST /clientes/9 abc {\"id\":9,\"nome\":\"Novo\",\"limite\":99.9,\"tags\":[\"x\"]}\nPOST /clientes/0 abc {\"id\":0,\"nome\":null,\"limite\":0,\"tags\":null}\n", recebidos.ToString());
             }
             finally { listener.Close(); }
         }

@@ -1,5 +1,5 @@
 /*
- * Converts int values to unquoted text and back; null maps to null in both directions.
+ * Converts short, int and long values to unquoted text and back; null maps to null in both directions.
  */
 using System;
 using System.Globalization;
@@ -11,12 +11,13 @@ namespace MeuFrameWork.CrossCutting
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
             if (value == null) return null;
-            return ((int)value).ToString();
+            return System.Convert.ToString(value, CultureInfo.InvariantCulture);
         }
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            // Parsing is left to ObterInteiro.
-            return value == null ? default(int?) : value.ToString().ObterInteiro();
+            // Read into the member's own type; null and text that is not a whole number stay null.
+            if (!long.TryParse(value?.ToString(), NumberStyles.Integer, CultureInfo.InvariantCulture, out var numero)) return null;
+            return System.Convert.ChangeType(numero, targetType.GetBaseType());
         }
     }
 }

@@ -37,9 +37,11 @@ namespace MeuFrameWork.CrossCutting
 
         private string SerializeLst(IList list)
         {
+            if (list == null) return _null;
             var retorno = new ListOfString(",", "[", "]");
+            // Each item is written as a member of its own type, so plain values keep their form.
             foreach (object item in list)
-                retorno.Add(SerializeObj(item));
+                retorno.Add(SerializeProp(item?.GetType() ?? typeof(object), item));
             // An empty list gives "[]".
             return retorno.Any() ? retorno.ToValue() : "[]";
         }
@@ -51,7 +53,7 @@ namespace MeuFrameWork.CrossCutting
                 foreach (PropertyInfo prop in obj.GetType().GetProperties())
                 {
                     var nome = SerializeAttr(prop);
-                    var valor = SerializeProp(prop, obj);
+                    var valor = SerializeProp(prop.PropertyType, prop.GetValue(obj));
                     if (IsAddValueNull(valor))
                         retorno.Add("\"" + nome + "\":" + valor);
                 }
@@ -80,10 +82,9 @@ namespace MeuFrameWork.CrossCutting
                 retorno = retorno.PriMinuscula();
             return retorno;
         }
-        private string SerializeProp(PropertyInfo prop, object obj)
+        private string SerializeProp(System.Type type, object conteudo)
         {
-            var conteudo = prop.GetValue(obj);
-            var tipo = prop.PropertyType.GetDataTypeSub();
+            var tipo = type.GetDataTypeSub();
 
             switch (tipo.Value)
             {

@@ -1,5 +1,5 @@
 /*
- * Converts double values to text and back for JSON.
+ * Converts float, double and decimal values to text and back for JSON.
  */
 using System;
 using System.Globalization;
@@ -14,12 +14,15 @@ namespace MeuFrameWork.CrossCutting
             if (value == null) return null;
             // Invariant culture keeps a dot as the decimal separator, so 1.5 becomes "1.5" even
             // under the pt-BR culture, which would give "1,5".
-            return ((double)value).ToString(CultureInfo.InvariantCulture);
+            return System.Convert.ToString(value, CultureInfo.InvariantCulture);
         }
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            // Parsing is left to ObterDouble; null stays null.
-            return value == null ? default(double?) : value.ToString().ObterDouble();
+            // Read with the invariant culture that Convert writes, into the member's own type; null
+            // and text that is not a number stay null.
+            var texto = value?.ToString();
+            if (!double.TryParse(texto, NumberStyles.Float, CultureInfo.InvariantCulture, out var numero)) return null;
+            return targetType.GetBaseType() == typeof(decimal) ? decimal.Parse(texto, NumberStyles.Float, CultureInfo.InvariantCulture) : System.Convert.ChangeType(numero, targetType.GetBaseType());
         }
     }
 }
