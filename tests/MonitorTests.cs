@@ -45,6 +45,7 @@ namespace MeuVirtualMonitor.Tests
             const string satBase = "<empresa><CNPJ>61099008000141</CNPJ></empresa><configuracao><codigoAtivacao>123</codigoAtivacao><cnpjSoftwareHouse>16716114000172</cnpjSoftwareHouse><tipoAmbiente>2</tipoAmbiente></configuracao>";
             File.WriteAllText(Path.Combine(monitor.Pasta, "a-invalido.xml"), "isto nao e uma requisicao");
             File.WriteAllText(Path.Combine(monitor.Pasta, "b-acao.xml"), Requisicao("desconhecida", "", $"Respostas/acao-{sufixo}.xml"));
+            File.WriteAllText(Path.Combine(monitor.Pasta, "b-tipo.xml"), Requisicao("consultarStatusOperacional", satBase, $"Respostas/tipo-{sufixo}.xml").Replace("<tipo>SAT</tipo>", "<tipo>NFCE</tipo>"));
             File.WriteAllText(Path.Combine(monitor.Pasta, "c-status.xml"), Requisicao("consultarStatusOperacional", satBase, $"Respostas/status-{sufixo}.xml"));
             File.WriteAllText(Path.Combine(monitor.Pasta, "d-erro.xml"), Requisicao("enviarDadosVenda", satBase + "<dadosVenda>x</dadosVenda>", Path.Combine(Path.GetTempPath(), $"erro-{sufixo}.xml")));
 
@@ -53,6 +54,7 @@ namespace MeuVirtualMonitor.Tests
             Assert.Empty(Directory.GetFiles(monitor.Pasta));
             Assert.Contains(LoggerMem.GetMensagens(), m => m.Contains("Verificar layout ou caracter especial no conteudo da requisicao / a-invalido.xml"));
             Assert.Equal("<resposta><tipo>SAT</tipo><acao>desconhecida</acao><tipoMensagem>erro</tipoMensagem><mensagem>acao da requisicao nao configurada</mensagem></resposta>", File.ReadAllText(Path.Combine(_base, "Respostas", $"acao-{sufixo}.xml")));
+            Assert.Equal("<resposta><tipo>NFCE</tipo><acao>consultarStatusOperacional</acao><tipoMensagem>erro</tipoMensagem><mensagem>tipo de requisicao nao configurada</mensagem></resposta>", File.ReadAllText(Path.Combine(_base, "Respostas", $"tipo-{sufixo}.xml")));
             Assert.Contains("<tipoMensagem>executado</tipoMensagem><retorno>&lt;numeroSessao&gt;", File.ReadAllText(Path.Combine(_base, "Respostas", $"status-{sufixo}.xml")));
             Assert.Contains("<tipoMensagem>erro</tipoMensagem><mensagem>dados da venda invalido</mensagem>", File.ReadAllText(Path.Combine(Path.GetTempPath(), $"erro-{sufixo}.xml")));
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 
 namespace MeuVirtualMonitor.Domain.Types
 {
@@ -17,11 +18,14 @@ namespace MeuVirtualMonitor.Domain.Types
 
     public static class RequisicaoTipoExtensions
     {
-        public static RequisicaoTipo GetRequisicaoTipo(this string value)
+        /// <summary>
+        /// Only the names of the nine types are taken, in any letter case; any other text gives null.
+        /// </summary>
+        public static RequisicaoTipo? GetRequisicaoTipo(this string value)
         {
-            Enum.TryParse(value, true, out RequisicaoTipo enumType);
+            var nome = Enum.GetNames(typeof(RequisicaoTipo)).FirstOrDefault(x => x.Equals(value?.Trim(), StringComparison.OrdinalIgnoreCase));
 
-            return enumType;
+            return nome == null ? default(RequisicaoTipo?) : (RequisicaoTipo)Enum.Parse(typeof(RequisicaoTipo), nome);
         }
     }
 }
