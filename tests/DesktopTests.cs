@@ -31,21 +31,26 @@ namespace MeuVirtualMonitor.Tests
         }
 
         [Fact]
-        public void ImprimeORichTextEORelatorioNaImpressora()
+        public void ImprimeORichTextEORelatorioNaImpressoraSemPerderLinhas()
         {
-            const string rtf = @"{\rtf1\ansi\deff0{\fonttbl{\f0 Courier New;}}\f0\fs24 Primeiro paragrafo do termo.\par Segundo paragrafo, assinado.\par}";
-            var pagina = PdfImpresso.Paginas(() => PdfImpresso.Executar("RICHTEXTBOX", "imprimirRichText", $"<impressora><nome>PDF</nome></impressora><conteudo><![CDATA[{rtf}]]></conteudo>"))[0];
-            Assert.Contains("Primeiro paragrafo do termo.", pagina);
-            Assert.Contains("Segundo paragrafo, assinado.", pagina);
+            var paragrafos = Enumerable.Range(1, 100).Select(i => $"Paragrafo {i:000} do termo.").ToArray();
+            var rtf = @"{\rtf1\ansi\deff0{\fonttbl{\f0 Courier New;}}\f0\fs24 " + string.Join(@"\par ", paragrafos) + @"\par}";
+            TodasAsLinhasEmOrdem(paragrafos, PdfImpresso.Paginas(() => PdfImpresso.Executar("RICHTEXTBOX", "imprimirRichText", $"<impressora><nome>PDF</nome></impressora><conteudo><![CDATA[{rtf}]]></conteudo>"))[0]);
 
-            pagina = PdfImpresso.Paginas(() => PdfImpresso.Executar("REPORT", "imprimirReport", "<conteudo>RELATORIO DE VENDAS\nCaixa 1    R$ 120,00\nCaixa 2    R$  80,50</conteudo>"))[0];
-            Assert.Contains("RELATORIO DE VENDAS", pagina);
-            Assert.Contains("Caixa 2", pagina);
+            var linhas = new[] { "RELATORIO DE VENDAS" }.Concat(Enumerable.Range(1, 150).Select(i => $"Venda {i:000}    R$ {i},50")).ToArray();
+            TodasAsLinhasEmOrdem(linhas, PdfImpresso.Paginas(() => PdfImpresso.Executar("REPORT", "imprimirReport", $"<conteudo>{string.Join("\n", linhas)}</conteudo>"))[0]);
 
             var arquivo = Path.GetTempFileName();
             File.WriteAllText(arquivo, "Fechamento do dia\nTotal R$ 200,50");
-            pagina = PdfImpresso.Paginas(() => PdfImpresso.Executar("REPORT", "imprimirReport", $"<impressora><arquivo>{arquivo}</arquivo></impressora>"))[0];
-            Assert.Contains("Total R$ 200,50", pagina);
+            TodasAsLinhasEmOrdem(new[] { "Fechamento do dia", "Total R$ 200,50" }, PdfImpresso.Paginas(() => PdfImpresso.Executar("REPORT", "imprimirReport", $"<impressora><arquivo>{arquivo}</arquivo></impressora>"))[0]);
+
+            Assert.Equal("Informe o conteudo ou o arquivo do relatorio", Assert.Throws<TargetInvocationException>(() => PdfImpresso.Executar("REPORT", "imprimirReport", "")).InnerException.Message);
+        }
+
+        static void TodasAsLinhasEmOrdem(string[] esperadas, string paginas)
+        {
+            string Normalizar(string linha) => System.Text.RegularExpressions.Regex.Replace(linha, @"\s+", " ").Trim();
+            Assert.Equal(esperadas.Select(Normalizar), paginas.Split('\n', '\f').Select(Normalizar).Where(linha => linha.Length > 0));
         }
 
         [Fact]

@@ -37,7 +37,7 @@ namespace MeuVirtualMonitor.AppService.Services
 		public object ImprimirReport(object parametros)
 		{
 			var model = parametros.GetReportImprimirReportInModel();
-			var texto = model.Conteudo ?? File.ReadAllText(model.Impressora?.Arquivo.Validar(_mensagemInformeConteudo));
+			var texto = model.Conteudo ?? File.ReadAllText((model.Impressora?.Arquivo).Validar(_mensagemInformeConteudo));
 			using (var fonte = new Font(FontFamily.GenericMonospace, 9))
 				ImpressaoTexto.Imprimir(model.Impressora.GetPrinterName(), texto, fonte);
 			return _mensagemImpressaoSucesso;
@@ -57,9 +57,12 @@ namespace MeuVirtualMonitor.AppService.Services
 				documento.PrinterSettings.PrinterName = impressora;
 				documento.PrintPage += (sender, e) =>
 				{
+					// Mede e desenha em pontos, unidade que Windows e Mono respeitam na pagina; as margens vem em centesimos de polegada
+					e.Graphics.PageUnit = GraphicsUnit.Point;
+					var margem = new RectangleF(e.MarginBounds.X * 0.72f, e.MarginBounds.Y * 0.72f, e.MarginBounds.Width * 0.72f, e.MarginBounds.Height * 0.72f);
 					var altura = fonte.GetHeight(e.Graphics);
-					for (var y = (float)e.MarginBounds.Top; linhas.Count > 0 && y + altura <= e.MarginBounds.Bottom; y += altura)
-						e.Graphics.DrawString(linhas.Dequeue(), fonte, Brushes.Black, e.MarginBounds.Left, y);
+					for (var y = margem.Top; linhas.Count > 0 && y + altura <= margem.Bottom; y += altura)
+						e.Graphics.DrawString(linhas.Dequeue(), fonte, Brushes.Black, margem.Left, y);
 					e.HasMorePages = linhas.Count > 0;
 				};
 				documento.Print();
