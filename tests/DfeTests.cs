@@ -55,6 +55,7 @@ namespace MeuVirtualMonitor.Tests
             Assert.Contains("<cStat>100</cStat>", Executar("consultarDocumento", Parametros(65) + $"<chaveAcesso>{nota.Chave}</chaveAcesso>"));
             Assert.Contains("<cStat>204</cStat>", Erro("enviarDadosVenda", Parametros(65) + $"<dadosVenda><![CDATA[{nota.Xml}]]></dadosVenda>"));
             Assert.Contains("<cStat>236</cStat>", Erro("enviarDadosVenda", Parametros(65) + $"<isImprimirDanfe>false</isImprimirDanfe><dadosVenda><![CDATA[{Nota(65, digitoErrado: true).Xml}]]></dadosVenda>"));
+            Assert.Contains("<cStat>100</cStat>", Executar("enviarDadosVenda", Parametros(65) + $"<isImprimirDanfe>false</isImprimirDanfe><dadosVenda><![CDATA[{Nota(65).Xml}]]></dadosVenda>"));
 
             var cancelamento = Parametros(65) + $"<chaveAcesso>{nota.Chave}</chaveAcesso><protocolo>{protocolo}</protocolo><motivo>Cliente desistiu da compra</motivo>";
             Assert.Equal("chave de acesso invalida", Erro("enviarDadosCancelamento", Parametros(65) + $"<protocolo>{protocolo}</protocolo><motivo>x</motivo>"));
@@ -67,6 +68,7 @@ namespace MeuVirtualMonitor.Tests
             pagina = PdfImpresso.Paginas(() => cancelada = Executar("enviarDadosCancelamento", cancelamento))[0];
             Assert.Contains("<cStat>101</cStat>", cancelada);
             Assert.Contains("DOCUMENTO CANCELADO", pagina);
+            Assert.Contains("Protocolo de autorizacao: " + protocolo, pagina);
             Assert.Contains("<cStat>101</cStat>", Executar("consultarDocumento", Parametros(65) + $"<chaveAcesso>{nota.Chave}</chaveAcesso>"));
             Assert.Contains("<cStat>573</cStat>", Executar("enviarDadosCancelamento", cancelamento + "<isImprimirDanfe>false</isImprimirDanfe>"));
             Assert.Contains("<cStat>217</cStat>", Erro("consultarDocumento", Parametros(65) + $"<chaveAcesso>{Nota(65).Chave}</chaveAcesso>"));

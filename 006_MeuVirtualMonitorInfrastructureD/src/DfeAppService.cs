@@ -99,9 +99,10 @@ namespace MeuVirtualMonitor.Infrastructure.Dfe
                 throw new Exception(retEnvio.RetornoCompletoStr);
 
             var imprimirDfe = model.IsImprimirDanfe ?? true;
-            if (imprimirDfe)
+            var nfeProcCancelado = imprimirDfe ? GetNfeProcAutorizado(chaveAcesso) : null;
+            if (nfeProcCancelado != null)
             {
-                var impressao = GetImpressor(model, _nfeProc, true);
+                var impressao = GetImpressor(model, nfeProcCancelado, true);
                 impressao.Imprimir(false, "");
             }
             
@@ -284,6 +285,18 @@ namespace MeuVirtualMonitor.Infrastructure.Dfe
             };
         }
         
+        /// <summary>
+        /// A nota da chave, autorizada nesta execucao ou gravada pelo servico na pasta DFe; null quando nao encontrada
+        /// </summary>
+        private nfeProc GetNfeProcAutorizado(string chaveAcesso)
+        {
+            if (_nfeProc?.protNFe?.infProt?.chNFe == chaveAcesso)
+                return _nfeProc;
+
+            var arquivo = System.IO.Path.Combine(_configuracaoDFe.CfgServico.DiretorioSalvarXml, chaveAcesso + "-procNFe.xml");
+            return System.IO.File.Exists(arquivo) ? ExtNfeProc.CarregarDeXmlString(new nfeProc(), System.IO.File.ReadAllText(arquivo)) : null;
+        }
+
         private byte[] GetLogoMarca(DfeBaseInModel model)
         {
             if (!string.IsNullOrWhiteSpace(model.Configuracao.ImagemLogotipo))
