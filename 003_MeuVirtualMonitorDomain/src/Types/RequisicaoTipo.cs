@@ -23,9 +23,8 @@ namespace MeuVirtualMonitor.Domain.Types
         /// </summary>
         public static RequisicaoTipo? GetRequisicaoTipo(this string value)
         {
-            var nome = Enum.GetNames(typeof(RequisicaoTipo)).FirstOrDefault(x => x.Equals(value?.Trim(), StringComparison.OrdinalIgnoreCase));
-
-            return nome == null ? default(RequisicaoTipo?) : (RequisicaoTipo)Enum.Parse(typeof(RequisicaoTipo), nome);
+            return Enum.GetValues(typeof(RequisicaoTipo)).Cast<RequisicaoTipo?>()
+                .FirstOrDefault(x => x.ToString().Equals(value?.Trim(), StringComparison.OrdinalIgnoreCase));
         }
     }
 }
