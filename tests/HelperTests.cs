@@ -20,6 +20,7 @@ namespace MeuVirtualMonitor.Tests
         {
             public string Nome { get; set; } = "sem nome";
             public int Idade { get; set; }
+            public bool Maior => Idade >= 18;
         }
 
         [Fact]
@@ -57,6 +58,10 @@ namespace MeuVirtualMonitor.Tests
             var finais = new List<int>();
             while (paginas.Next()) finais.Add(paginas.RegistroFinal);
             Assert.Equal(new[] { 10, 20, 25 }, finais);
+            paginas = PaginacaoModel.New(10, 20);
+            finais.Clear();
+            while (paginas.Next()) finais.Add(paginas.RegistroFinal);
+            Assert.Equal(new[] { 10, 20 }, finais);
 
             var registro = new Registro();
             registro.PutValue("IDADE", 30);
@@ -66,11 +71,14 @@ namespace MeuVirtualMonitor.Tests
             Assert.Equal(30, pessoas[0].Idade);
             Assert.True(pessoas[0].Ativo);
             Assert.Null(pessoas[1].Nome);
+            Assert.True(new List<Registro> { registro }.GetList<PessoaResumo>().Single().Maior);
 
             var resumo = pessoas.ToList().SetMapper<List<PessoaResumo>>();
             Assert.Equal(new[] { "Ana", "sem nome" }, resumo.Select(r => r.Nome));
 
             Assert.Equal("%ab%c%", " ab c ".ToLikeSelet());
+            Assert.Equal(DayOfWeek.Monday, EnumDomainExtensions.GetEnumFromValue<DayOfWeek>("Monday"));
+            Assert.Equal((DayOfWeek)(-1), EnumDomainExtensions.GetEnumFromValue<DayOfWeek>("Feriado"));
             var data = new DateTime(2026, 12, 18, 10, 20, 30);
             Assert.Equal("to_date('2026/12/18 10:20:30', 'YYYY/MM/DD HH24:MI:SS')", data.GetDataHoraDB());
             Assert.Equal("'2026-12-18 10:20:30'", data.GetDataHoraDB("SqLite"));

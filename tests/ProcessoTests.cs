@@ -30,6 +30,7 @@ namespace MeuVirtualMonitor.Tests
         class Trabalho : ProgressBarWorker
         {
             public List<int> Passos = new List<int>();
+            public Trabalho(bool mensagens = true) { _isMessage = mensagens; }
             public override void DoWork()
             {
                 for (var i = 1; i <= 3; i++)
@@ -51,6 +52,12 @@ namespace MeuVirtualMonitor.Tests
             Assert.Equal(true, ProgressBarHelperExtensions.Executar(trabalho));
             Assert.Equal(new[] { 1, 2, 3 }, trabalho.Passos);
             Assert.Equal(3, alterados);
+
+            // With the message setting off no progress is shown, but the window still closes at the end.
+            var calado = new Trabalho(false);
+            Assert.Equal(true, ProgressBarHelperExtensions.Executar(calado));
+            Assert.Equal(new[] { 1, 2, 3 }, calado.Passos);
+            Assert.True(SpinWait.SpinUntil(() => !Application.OpenForms.OfType<ProgressBarForm>().Any(), 5000));
 
             using (var form = new ProgressBarForm())
             {

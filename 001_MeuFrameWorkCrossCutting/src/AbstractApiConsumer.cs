@@ -69,7 +69,7 @@ namespace MeuFrameWork.CrossCutting
             // BaseAddress makes the relative paths from GetUri resolve against the base site.
             var client = new HttpClient
             {
-                BaseAddress = new Uri(_baseSite)
+                BaseAddress = _baseSite != null ? new Uri(_baseSite) : null
             };
             client.DefaultRequestHeaders.Accept.Clear();
             client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));

@@ -71,16 +71,19 @@ namespace MeuFrameWork.CrossCutting
 
         private object GetInstanceSingleton(RegisterType resolver)
         {
-            // Try find element't type
-            var element = _resolverSingleton.ContainsKey(resolver.ElementType) ? _resolverSingleton[resolver.ElementType] : null;
-            if (element != null) return element;
+            lock (_resolverSingleton)
+            {
+                // Try find element't type
+                var element = _resolverSingleton.ContainsKey(resolver.ElementType) ? _resolverSingleton[resolver.ElementType] : null;
+                if (element != null) return element;
 
-            // Not found, create element
-            element = GetInstanceObject(resolver);
-            // Keyed by implementation type, so two interfaces registered to the same class share
-            // one instance.
-            _resolverSingleton[resolver.ElementType] = element;
-            return element;
+                // Not found, create element
+                element = GetInstanceObject(resolver);
+                // Keyed by implementation type, so two interfaces registered to the same class share
+                // one instance.
+                _resolverSingleton[resolver.ElementType] = element;
+                return element;
+            }
         }
 
         private object GetInstanceScope(RegisterType resolver)

@@ -243,16 +243,18 @@ namespace MeuFrameWork.CrossCutting
             byte[] buffer = new byte[2048];
             FileStream file = new FileStream(modelTo.File, FileMode.Create);
 
-            int readCount = stream.Read(buffer, 0, buffer.Length);
-            while (readCount > 0)
-            {
-                file.Write(buffer, 0, readCount);
-                readCount = stream.Read(buffer, 0, buffer.Length);
+            try {
+                int readCount = stream.Read(buffer, 0, buffer.Length);
+                while (readCount > 0)
+                {
+                    file.Write(buffer, 0, readCount);
+                    readCount = stream.Read(buffer, 0, buffer.Length);
+                }
+            } finally {
+                file.Close();
+                stream.Close();
+                response.Close();
             }
-
-            file.Close();
-            stream.Close();
-            response.Close();
 
             return null;
         }
@@ -298,6 +300,7 @@ namespace MeuFrameWork.CrossCutting
                 var request = GetRequest(model.ToString(), model.User, model.Pass);
                 request.Method = "DELE";
                 var response = (FtpWebResponse)request.GetResponse();
+                response.Close();
             }
             catch (Exception ex)
             {

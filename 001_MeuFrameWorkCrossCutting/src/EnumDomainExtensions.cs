@@ -61,11 +61,11 @@ namespace MeuFrameWork.CrossCutting
             var enumList = Enum.GetNames(typeof(TEnum));
             foreach (var name in enumList)
             {
-                e = (TEnum)Enum.Parse(typeof(TEnum), name);
+                var item = (TEnum)Enum.Parse(typeof(TEnum), name);
                 // Compares each member's XmlEnum name, or its plain name when it has none, with
                 // the value, case-sensitively.
-                if (e.GetXmlEnum() == value)
-                    return e;
+                if (item.GetXmlEnum() == value)
+                    return item;
             }
             return e;
         }

@@ -21,6 +21,7 @@ namespace MeuFrameWork.CrossCutting {
 
             var result = process.Start();
             ClasseUtil.That(isWaitExit, () => process.WaitForExit());
+            process.Dispose();
 
             return result;
         }

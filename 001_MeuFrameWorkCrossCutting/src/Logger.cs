@@ -105,16 +105,15 @@ namespace MeuFrameWork.CrossCutting
 "<log>\r\n<data>"+data.ToString()+
 "</data>\r\n<tipo>"+tipo.ToString()+
 "</tipo>\r\n<metodo>"+metodo+
-"</metodo>\r\n<mensagem>"+mensagem+
+"</metodo>\r\n<mensagem>"+System.Security.SecurityElement.Escape(mensagem)+
 "</mensagem>\r\n<gerador>"+gerador+
-"</gerador>\r\n<exception>"+exMensagem+
+"</gerador>\r\n<exception>"+System.Security.SecurityElement.Escape(exMensagem)+
 "</exception>\r\n</log>\r\n\r\n";
             // Any failure creating or appending to the file is swallowed and sent to debug output,
             // so logging never throws to the caller.
             try
             {
-                CriarArq();
-                lock (FileLock) { File.AppendAllText(Caminho, xmlDestino); }
+                lock (FileLock) { CriarArq(); File.AppendAllText(Caminho, xmlDestino); }
             }
             catch (Exception e)
             {

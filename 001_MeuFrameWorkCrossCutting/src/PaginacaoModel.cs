@@ -15,7 +15,7 @@ namespace MeuFrameWork.CrossCutting {
         public int QtdePagina => QtdeRegistro > 0 ? (QtdeTotal + QtdeSobra) / QtdeRegistro : 0;
         public int QtdeResto => QtdeRegistro > 0 ? QtdeTotal % QtdeRegistro : 0;
         public int QtdeSobra => QtdeResto > 0 ? QtdeRegistro - QtdeResto : 0;
-        public int QtdeRestante => NumeroPagina == QtdePagina ? QtdeResto : QtdeRegistro;
+        public int QtdeRestante => NumeroPagina == QtdePagina ? QtdeRegistro - QtdeSobra : QtdeRegistro;
 
         /// <summary>
         /// Zero-based: in that example page 3 starts at 20, and RegistroFinal adds QtdeRestante 5

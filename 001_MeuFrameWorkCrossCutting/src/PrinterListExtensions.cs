@@ -13,9 +13,11 @@ namespace MeuFrameWork.CrossCutting
         {
             List<SystemPrinter> list = new List<SystemPrinter>();
             // Only Name and PortName are selected, the two properties read below.
-            ManagementObjectSearcher printerQuery = new ManagementObjectSearcher("Select Name, PortName from Win32_Printer");
-            foreach (ManagementObject printer in printerQuery.Get())
-                list.Add(new SystemPrinter { Name = (string)printer.GetPropertyValue("Name"), Port = (string)printer.GetPropertyValue("PortName") });
+            using (ManagementObjectSearcher printerQuery = new ManagementObjectSearcher("Select Name, PortName from Win32_Printer"))
+            using (ManagementObjectCollection printers = printerQuery.Get())
+                foreach (ManagementObject printer in printers)
+                    using (printer)
+                        list.Add(new SystemPrinter { Name = (string)printer.GetPropertyValue("Name"), Port = (string)printer.GetPropertyValue("PortName") });
             return list;
         }
     }

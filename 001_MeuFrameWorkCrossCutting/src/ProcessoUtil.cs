@@ -126,7 +126,7 @@ namespace MeuFrameWork.CrossCutting {
                 // finally marks the item done even when the callback throws, so AguardarThread can
                 // end the wave.
                 item.Tipo = ProcessarTipo.Finalizado;
-                _currItem++;
+                Interlocked.Increment(ref _currItem);
                 ProgressBarUpdate();
             }
         }

@@ -1,7 +1,7 @@
 /*
  * Default worker whose DoWork burns CPU in 100 steps, reporting step i of 100 with a fixed
- * message, then signals completion. Both events are raised only when the setting read through
- * SistemaTipo.IsMessageThread at construction is true; otherwise subscribers hear nothing.
+ * message, then signals completion. Progress is raised only when the setting read through
+ * SistemaTipo.IsMessageThread at construction is true; completion is always raised.
  * Subclasses override DoWork and call the protected On methods to report.
  */
 using System;
@@ -41,7 +41,6 @@ namespace MeuFrameWork.CrossCutting
 
         protected void OnHardWorkDone()
         {
-            if (!_isMessage) return;
             if (HardWorkDone != null) 
                 HardWorkDone(this, EventArgs.Empty);
         }

@@ -99,10 +99,10 @@ namespace MeuFrameWork.CrossCutting
             var propriedades = typeof(T).GetProperties();
             foreach (System.Reflection.PropertyInfo prop in propriedades)
             {
-                // Every public property is assigned, so a property with no matching column gets
-                // the default from the typed getters.
+                // Every public property with a setter is assigned, so a property with no matching
+                // column gets the default from the typed getters.
                 var valor = registro.GetValue(prop);
-                prop.SetValue(item, valor);
+                if (prop.CanWrite) prop.SetValue(item, valor);
             }
             return item;
         }
