@@ -57,7 +57,12 @@ namespace MeuVirtualMonitor.Tests
         public void CadaAcaoDoFastReportResponde()
         {
             foreach (var acao in new[] { "consultarStatusOperacional", "enviarDadosVenda", "enviarDadosCancelamento", "inutilizarDocumento", "consultarDocumento", "imprimirDanfe", "imprimirDanfeCancelamento" })
-                Assert.Equal("executado", PdfImpresso.Executar("FASTREPORT", acao, "<empresa><CNPJ>61099008000141</CNPJ></empresa><impressora><nome>PDF</nome></impressora>").TipoMensagem);
+            {
+                var resposta = PdfImpresso.Executar("FASTREPORT", acao, "<empresa><CNPJ>61099008000141</CNPJ></empresa><impressora><nome>PDF</nome></impressora>");
+                Assert.Equal("executado", resposta.TipoMensagem);
+                // Only the printing actions answer that they printed.
+                Assert.Equal(acao.StartsWith("imprimir"), resposta.Retorno == "impressao efetuada com sucesso");
+            }
             Assert.Equal("impressao efetuada com sucesso", PdfImpresso.Executar("fastreport", "imprimirDanfe", null).Retorno);
         }
     }

@@ -44,9 +44,12 @@ namespace MeuVirtualMonitor.Tests
             Assert.Contains("<cStat>107</cStat><xMotivo>Servico em Operacao</xMotivo>", Executar("consultarStatusOperacional", Parametros(65)));
             Assert.Equal("arquivo de certificado invalido", Erro("consultarStatusOperacional", Parametros(65).Replace("empresa.pfx", "../fora.pfx")));
 
+            // The DANFE goes to the printer that the request names, here the second CUPS queue.
             var nota = Nota(65);
             string autorizacao = null;
-            var pagina = PdfImpresso.Paginas(() => autorizacao = Executar("enviarDadosVenda", Parametros(65) + $"<dadosVenda><![CDATA[{nota.Xml}]]></dadosVenda>"))[0];
+            var ultimoTrabalho = PdfImpresso.UltimoTrabalho("DANFE");
+            var pagina = PdfImpresso.Paginas(() => autorizacao = Executar("enviarDadosVenda", Parametros(65).Replace("<nome>PDF</nome>", "<nome>DANFE</nome>") + $"<dadosVenda><![CDATA[{nota.Xml}]]></dadosVenda>"))[0];
+            Assert.True(PdfImpresso.UltimoTrabalho("DANFE") > ultimoTrabalho);
             Assert.Contains("<cStat>100</cStat><xMotivo>Autorizado o uso da NF-e</xMotivo>", autorizacao);
             var protocolo = autorizacao.GetValueElm("nProt");
             Assert.Contains("Protocolo de autorizacao: " + protocolo, pagina);
@@ -98,12 +101,13 @@ namespace MeuVirtualMonitor.Tests
         {
             BaseResolver.Resolve<INfceConfigAppService>().AdicionarNfceConfig(new AdicionarNfceConfigDto.Envio { DetalheVendaNormal = "UmaLinha", LayoutQrCode = "Lateral" });
             var nfce = Nota(65);
-            var proc = $"<nfeProc versao=\"4.00\" xmlns=\"{Ns}\">{nfce.Xml}<protNFe versao=\"4.00\"><infProt><tpAmb>2</tpAmb><verAplic>SP</verAplic><chNFe>{nfce.Chave}</chNFe>"
+            var proc = $"<nfeProc versao=\"4.00\" xmlns=\"{Ns}\">{nfce.Xml}<protNFe versao=\"4.00\"><infProt Id=\"ID135260000012345\"><tpAmb>2</tpAmb><verAplic>SP</verAplic><chNFe>{nfce.Chave}</chNFe>"
                 + "<dhRecbto>2026-12-18T10:00:05-03:00</dhRecbto><nProt>135260000012345</nProt><cStat>100</cStat><xMotivo>Autorizado o uso da NF-e</xMotivo></infProt></protNFe></nfeProc>";
             var pagina = PdfImpresso.Paginas(() => Executar("imprimirDanfe", Parametros(65) + $"<dadosVenda>{proc.Base64Encode()}</dadosVenda><isBase64>true</isBase64>"))[0];
             Assert.Contains("Detalhe da venda: UmaLinha QR Code: Lateral", pagina);
             Assert.Contains("1 Cafe coado 2.0000 x 3.50 = 7.00", pagina);
             Assert.Contains("Protocolo de autorizacao: 135260000012345 18/12/2026", pagina);
+            Assert.Equal("ID135260000012345", proc.GetProtocolo().infProt.Id);
 
             var nfe = Nota(55);
             pagina = PdfImpresso.Paginas(() => Executar("imprimirDanfeCancelamento", Parametros(55) + $"<dadosVenda><![CDATA[<nfeProc xmlns=\"{Ns}\">{nfe.Xml}<protNFe><infProt><chNFe>{nfe.Chave}</chNFe><dhRecbto>2026-12-18T11:00:00-03:00</dhRecbto><nProt>135260000099999</nProt><cStat>100</cStat></infProt></protNFe></nfeProc>]]></dadosVenda>"))[0];
@@ -111,10 +115,13 @@ namespace MeuVirtualMonitor.Tests
             Assert.Contains("Destinatario: Maria Cliente 12345678909", pagina);
             Assert.Contains("DOCUMENTO CANCELADO", pagina);
 
-            // An NFC-e issued offline has no protocol: it is rebuilt from the XML, numbered from the key.
+            // An NFC-e issued offline has no protocol: it is rebuilt from the XML, numbered from the key
+            // taken from the Id, the last attribute of infNFe, ahead of the signature's attributes.
             BaseResolver.Resolve<INfceConfigAppService>().AdicionarNfceConfig(new AdicionarNfceConfigDto.Envio { DetalheVendaNormal = "NaoImprimir", LayoutQrCode = "Abaixo" });
             var offline = Nota(65, tpEmis: 9);
-            pagina = PdfImpresso.Paginas(() => Executar("imprimirDanfe", Parametros(65) + $"<dadosVenda><![CDATA[{offline.Xml.Replace("<tpAmb>", "<dhCont>2026-12-18T09:30:00-03:00</dhCont><tpAmb>")}]]></dadosVenda>"))[0];
+            var assinada = offline.Xml.Replace("<tpAmb>", "<dhCont>2026-12-18T09:30:00-03:00</dhCont><tpAmb>")
+                .Replace("</infNFe>", "</infNFe><Signature xmlns=\"http://www.w3.org/2000/09/xmldsig#\"><SignedInfo><CanonicalizationMethod Algorithm=\"http://www.w3.org/TR/2001/REC-xml-c14n-20010315\" /></SignedInfo></Signature>");
+            pagina = PdfImpresso.Paginas(() => Executar("imprimirDanfe", Parametros(65) + $"<dadosVenda><![CDATA[{assinada}]]></dadosVenda>"))[0];
             Assert.Contains($"Protocolo de autorizacao: 0019{offline.Chave.Substring(35, 8)} 18/12/2026", pagina);
             Assert.Contains("EMITIDA EM CONTINGENCIA", pagina);
             Assert.DoesNotContain("Cafe coado", pagina);

@@ -48,6 +48,11 @@ namespace MeuVirtualMonitor.Tests
             return Rodar("pdfimages", $"-list \"{Directory.GetFiles(_pasta, "*.pdf").Except(antes).Single()}\"");
         }
 
+        /// <summary>The number of the newest job on a CUPS queue, 0 when it has none.</summary>
+        public static int UltimoTrabalho(string fila) => Rodar("lpstat", $"-W all -o {fila}").Split('\n')
+            .Select(linha => linha.Split(' ')[0]).Where(trabalho => trabalho.StartsWith(fila + "-"))
+            .Select(trabalho => int.Parse(trabalho.Substring(fila.Length + 1))).DefaultIfEmpty(0).Max();
+
         static bool Pronto(string pdf) => Rodar("pdfinfo", $"\"{pdf}\"").Contains("Pages:");
 
         static string Rodar(string programa, string argumentos)

@@ -27,7 +27,8 @@ namespace MeuVirtualMonitor.Tests
                 + "<text><coorX>10</coorX><coorY>20</coorY><rotation>1</rotation><data>Cafe 500g</data></text>"
                 + "<barCode><coorX>30</coorX><coorY>40</coorY><type>Ean13</type><width>2</width><height>50</height><data>7891234567895</data></barCode>"
                 + "<lineHorizontal><coorX>5</coorX><coorY>60</coorY><width>300</width><thickness>3</thickness></lineHorizontal>"
-                + "<retangle><coorX>1</coorX><coorY>2</coorY><width>400</width><height>200</height></retangle>");
+                + "<retangle><coorX>1</coorX><coorY>2</coorY><width>400</width><height>200</height></retangle>"
+                + "<textFont><coorX>7</coorX><coorY>8</coorY><fontName>Arial</fontName><fontSize>24</fontSize><bold>1</bold><data>Oferta</data></textFont>");
 
             Assert.Equal("Finished", resposta.Retorno);
             Assert.Equal(new[]
@@ -35,9 +36,10 @@ namespace MeuVirtualMonitor.Tests
                 $"A_CreatePrn(0, \"{nome}\")",
                 "A_Set_Darkness(12)",
                 "A_Prn_Text(10, 20, 1, 9, 2, 1, 1, 'n', 2, \"Cafe 500g\")",
-                "A_Prn_Barcode(30, 40, 0, '\\x05', 13, 2, 50, 'b', 1, \"7891234567895\")",
+                "A_Prn_Barcode(30, 40, 0, '\\x05', 2, 2, 50, 'b', 1, \"7891234567895\")",
                 "A_Draw_Line(65, 5, 60, 300, 3)",
                 "A_Draw_Box(65, 1, 2, 400, 200, 1, 1)",
+                "A_Prn_Text_TrueType(7, 8, 24, \"Arial\", 0, 700, 0, 0, 0, \"AB\", \"Oferta\", 1)",
                 "A_Print_Out(1, 1, 1, 1)",
                 "A_ClosePrn()"
             }, File.ReadAllLines(arquivo));
@@ -49,16 +51,18 @@ namespace MeuVirtualMonitor.Tests
             var nome = Impressora("ETIQ-B", out var arquivo);
             PdfImpresso.Executar("PRINTERTAG", "imprimirConteudo", $"<impressora><nome>{nome}</nome></impressora><linguagem>LanguageB</linguagem>"
                 + "<image><coorX>3</coorX><coorY>4</coorY><name>logo.bmp</name></image>"
-                + "<textFont><coorX>7</coorX><coorY>8</coorY><fontName>Arial</fontName><fontSize>24</fontSize><rotation>90</rotation><italic>1</italic><unline>0</unline><data>Promoção</data></textFont>"
-                + "<lineVertical><coorX>9</coorX><coorY>10</coorY><thickness>2</thickness><height>80</height></lineVertical>");
+                + "<textFont><coorX>7</coorX><coorY>8</coorY><fontName>Arial</fontName><fontSize>24</fontSize><rotation>90</rotation><italic>1</italic><unline>0</unline><bold>1</bold><data>Promoção</data></textFont>"
+                + "<lineVertical><coorX>9</coorX><coorY>10</coorY><thickness>2</thickness><height>80</height></lineVertical>"
+                + "<retangle><coorX>1</coorX><coorY>2</coorY><width>400</width><height>200</height></retangle>");
 
             Assert.Equal(new[]
             {
                 $"B_CreatePrn(0, \"{nome}\")",
                 "B_Set_Darkness(12)",
                 "B_Get_Graphic_ColorBMP(3, 4, \"logo.bmp\")",
-                "B_Prn_Text_TrueType(7, 8, 24, \"Arial\", 90, 400, 1, 0, 0, \"AB\", \"Promoção\")",
+                "B_Prn_Text_TrueType(7, 8, 24, \"Arial\", 90, 700, 1, 0, 0, \"AB\", \"Promoção\")",
                 "B_Draw_Line('O', 9, 10, 2, 80)",
+                "B_Draw_Box(1, 2, 1, 400, 200)",
                 "B_Print_Out(1)",
                 "B_ClosePrn()"
             }, File.ReadAllLines(arquivo));

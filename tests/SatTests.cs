@@ -42,6 +42,12 @@ namespace MeuVirtualMonitor.Tests
             Assert.Equal("10000", Campo(resposta.Retorno, "EEEEE"));
             Assert.Equal("900004019", Campo(resposta.Retorno, "NumeroSerie"));
             Assert.Equal("0", Campo(resposta.Retorno, "EstadoOperacao"));
+            Assert.Equal("bG9n", System.Xml.Linq.XElement.Parse("<r>" + SatMetodo.ExtrairLogs.GetRetornoMetodo("1|10000|ok|||bG9n") + "</r>").Element("arquivoLogBase64").Value);
+
+            // A fresh service for a state that does not use the communicator.
+            var semComunicador = new SatAppService(BaseResolver.Resolve<ISatRepository>());
+            var erro = Assert.Throws<Exception>(() => semComunicador.ConsultarStatusOperacional(Parametros + "<isUtilizaComunicador>false</isUtilizaComunicador>"));
+            Assert.Equal("estado nao utiliza o comunicador", erro.Message);
         }
 
         [Fact]

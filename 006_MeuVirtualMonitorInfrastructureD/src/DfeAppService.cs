@@ -77,7 +77,7 @@ namespace MeuVirtualMonitor.Infrastructure.Dfe
             if (imprimirDfe)
             {
                 var impressao = GetImpressor(model, _nfeProc, false);
-                impressao.Imprimir(false, "");
+                impressao.Imprimir(false, _printerName);
             }
             
             return retEnvio.RetornoCompletoStr;
@@ -103,7 +103,7 @@ namespace MeuVirtualMonitor.Infrastructure.Dfe
             if (nfeProcCancelado != null)
             {
                 var impressao = GetImpressor(model, nfeProcCancelado, true);
-                impressao.Imprimir(false, "");
+                impressao.Imprimir(false, _printerName);
             }
             
 

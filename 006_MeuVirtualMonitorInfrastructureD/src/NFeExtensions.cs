@@ -123,7 +123,7 @@ namespace MeuVirtualMonitor.Infrastructure.Dfe
             var tpAmb = xml.GetValueElm("tpAmb");
             // verProc, the emitting application's version, stands in when there is no verAplic.
             var verAplic = xml.GetValueElm("verAplic") ?? xml.GetValueElm("verProc");
-            var infProt = xml.GetValueElm("infProt");
+            var infProt = xml.GetValueElmInc("infProt")?.GetValueAtr("Id");
             // When there is no xMotivo, the xJust justification text is used instead.
             var xMotivo = xml.GetValueElm("xMotivo") ?? xml.GetValueElm("xJust");
 

@@ -36,8 +36,8 @@ namespace MeuVirtualMonitor.Infrastructure.Dfe
 
         public static string GetValueAtr(this string xml, string cod, bool inc = false)
         {
-            // First looks for a closing quote followed by a space, then for any closing quote.
-            string valueAtr = xml.GetValueTag($" {cod}=\"", '\"' + " ", inc) ?? xml.GetValueTag($" {cod}=\"", "\"", inc);
+            // The value ends at its closing quote, the first quote after the opening one.
+            string valueAtr = xml.GetValueTag($" {cod}=\"", "\"", inc);
             return valueAtr;
         }
 

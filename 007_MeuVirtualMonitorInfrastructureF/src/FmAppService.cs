@@ -34,14 +34,14 @@ namespace MeuVirtualMonitor.Infrastructure.FiscalManager
         {
             var model = parametros.GetFmConsultarDocumentoInModel();
             SetarComps(model);
-            return _mensagemDanfeSucesso;
+            return null;
         }
 
         public object InutilizarDocumento(object parametros)
         {
             var model = parametros.GetFmInutilizarDocumentoInModel();
             SetarComps(model);
-            return _mensagemDanfeSucesso;
+            return null;
         }
 
         public object ImprimirDanfe(object parametros)

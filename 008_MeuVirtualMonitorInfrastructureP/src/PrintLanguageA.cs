@@ -18,13 +18,13 @@ namespace MeuVirtualMonitor.Infrastructure.PrinterTag
         /// <param name="fileName">Nome do Arquivo;<example> Ex.: XX.PRN </example></param>
         /// <returns></returns>
         /// <remarks>Necessário salvar o arquivo em C:\\;<example>Ex.: sprintf(fileName, "C:\\LABEL");</example></remarks>
-        [DllImport(dPPLA, CharSet = CharSet.Unicode)]
+        [DllImport(dPPLA, CharSet = CharSet.Ansi)]
         private static extern int A_CreatePrn(int selection, string fileName);
 
         /// <summary>
         /// Fecha arquivo de impressão aberto 
         /// </summary>
-        [DllImport(dPPLA, CharSet = CharSet.Unicode)]
+        [DllImport(dPPLA, CharSet = CharSet.Ansi)]
         private static extern void A_ClosePrn();
 
         /// <summary>
@@ -32,7 +32,7 @@ namespace MeuVirtualMonitor.Infrastructure.PrinterTag
         /// </summary>
         /// <param name="darkness">Scope:<example> value 1 = 200 °C ; value 8 = 300℃. </example></param>
         /// <returns></returns>
-        [DllImport(dPPLA, CharSet = CharSet.Unicode)]
+        [DllImport(dPPLA, CharSet = CharSet.Ansi)]
         private static extern int A_Set_Darkness(int darkness);
 
         /// <summary>
@@ -43,7 +43,7 @@ namespace MeuVirtualMonitor.Infrastructure.PrinterTag
         /// <param name="copies">Número de impressões; <example></example></param>
         /// <param name="amount"></param>
         /// <returns></returns>
-        [DllImport(dPPLA, CharSet = CharSet.Unicode)]
+        [DllImport(dPPLA, CharSet = CharSet.Ansi)]
         private static extern int A_Print_Out(int width, int height, int copies, int amount);
 
         /// <summary>
@@ -65,7 +65,7 @@ namespace MeuVirtualMonitor.Infrastructure.PrinterTag
         /// <param name="numeric"> (Não suportado pela impressora) Alinhamento: (1=Left justify/2=Right justify/3=Center)</param>
         /// <param name="data">Texto a ser impresso; <example>Ex.: "Texto"</example></param>
         /// <returns></returns>
-        [DllImport(dPPLA, CharSet = CharSet.Unicode)]
+        [DllImport(dPPLA, CharSet = CharSet.Ansi)]
         private static extern int A_Prn_Text(int x, int y, int ori, int font, int typee, int hor_factor, int ver_factor, char mode, int numeric, string data);
 
         /// <summary>
@@ -93,7 +93,7 @@ namespace MeuVirtualMonitor.Infrastructure.PrinterTag
         /// <param name="numeric">(Não suportado pela impressora) Alinhamento: (1=Left justify/2=Right justify/3=Center)</param>
         /// <param name="data">Código de barras a ser impresso; <example>Ex.:35679802485709</example></param>
         /// <returns></returns>
-        [DllImport(dPPLA, CharSet = CharSet.Unicode)]
+        [DllImport(dPPLA, CharSet = CharSet.Ansi)]
         private static extern int A_Prn_Barcode(int x, int y, int ori, char typee, int narrow, int width, int height, char mode, int numeric, string data);
 
         /// <summary>
@@ -105,7 +105,7 @@ namespace MeuVirtualMonitor.Infrastructure.PrinterTag
         /// <param name="format">Image file format;</param>
         /// <param name="fileName">Image file name;</param>
         /// <returns></returns>
-        [DllImport(dPPLA, CharSet = CharSet.Unicode)]
+        [DllImport(dPPLA, CharSet = CharSet.Ansi)]
         private static extern int A_Get_Graphic(int x, int y, int mem_mode, char format, string fileName);
 
         /// <summary>
@@ -125,7 +125,7 @@ namespace MeuVirtualMonitor.Infrastructure.PrinterTag
         /// <param name="mem_mode">Modo de memória; <example>Ex.: 1</example></param>
         /// <returns></returns>
         /// <remarks>Since can not identify the type of characters, there will have to add a space before and after the code</remarks>
-        [DllImport(dPPLA, CharSet = CharSet.Unicode)]
+        [DllImport(dPPLA, CharSet = CharSet.Ansi)]
         private static extern int A_Prn_Text_TrueType(int x, int y, int fSize, string fType, int fSpin, int fWeight, int fItalic, int fUnline, int fStrikeOut, string id_name, string data, int mem_mode);
 
         /// <summary>
@@ -159,7 +159,7 @@ namespace MeuVirtualMonitor.Infrastructure.PrinterTag
         /// <param name="fileName">Image file name;</param>
         /// <returns></returns>
         /// <remarks>The image file name take must be identical with the prefix with the "ImageID.img\etc" image file.</remarks>
-        [DllImport(dPPLA, CharSet = CharSet.Unicode)]
+        [DllImport(dPPLA, CharSet = CharSet.Ansi)]
         private static extern int A_Get_Graphic_ColorBMP(int x, int y, int mem_mode, char format, string fileName);
 
         /// <summary>
@@ -185,7 +185,7 @@ namespace MeuVirtualMonitor.Infrastructure.PrinterTag
         /// Desenha uma área vazada nas coordenadas (x,y)=(1, 50) com as dimensões de altura e largura em 10 e com espessura em toda borda de 3 dots na área memória de dados.
         /// A_Draw_Box(0,1,50,10,10,3,3);
         /// </remarks>
-        [DllImport(dPPLA, CharSet = CharSet.Unicode)]
+        [DllImport(dPPLA, CharSet = CharSet.Ansi)]
         private static extern int A_Draw_Box(int mode, int x, int y, int width, int height, int top, int side);
 
         /// <summary>
@@ -206,13 +206,13 @@ namespace MeuVirtualMonitor.Infrastructure.PrinterTag
         /// <param name="height">Especifica a altura da área em pontos.</param>
         /// <returns></returns>
         /// <remarks>The module be saved in the image data momory until the B_Clear_Memory() applied. </remarks>
-        [DllImport(dPPLA, CharSet = CharSet.Unicode)]
+        [DllImport(dPPLA, CharSet = CharSet.Ansi)]
         private static extern int A_Draw_Line(int mode, int x, int y, int width, int height);
 
         /// <summary>
         /// Limpa a memória de dados após a impressão.
         /// </summary>
-        [DllImport(dPPLA, CharSet = CharSet.Unicode)]
+        [DllImport(dPPLA, CharSet = CharSet.Ansi)]
         private static extern void A_Clear_Memory();
 
         #endregion
@@ -242,7 +242,7 @@ namespace MeuVirtualMonitor.Infrastructure.PrinterTag
 
         protected override object PrintBarcode(BarCodeModel model)
         {
-            return A_Prn_Barcode(model.CoorX, model.CoorY, model.Rotation, (char)model.Type, model.Data.Length, model.Width, model.Height, 'b', 1, model.Data);
+            return A_Prn_Barcode(model.CoorX, model.CoorY, model.Rotation, (char)model.Type, 2, model.Width, model.Height, 'b', 1, model.Data);
         }
 
         protected override object PrintImage(ImageModel model)
@@ -274,7 +274,7 @@ namespace MeuVirtualMonitor.Infrastructure.PrinterTag
 
         protected override object PrintTextFont(TextFontModel model)
         {
-            return A_Prn_Text_TrueType(model.CoorX, model.CoorY, model.FontSize, model.FontName, model.Rotation, 400, model.Italic, model.Unline, model.Bold, "AB", model.Data, 1);
+            return A_Prn_Text_TrueType(model.CoorX, model.CoorY, model.FontSize, model.FontName, model.Rotation, model.Bold > 0 ? 700 : 400, model.Italic, model.Unline, 0, "AB", model.Data, 1);
         }
 
         #endregion

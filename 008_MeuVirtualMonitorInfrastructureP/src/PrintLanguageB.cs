@@ -18,13 +18,13 @@ namespace MeuVirtualMonitor.Infrastructure.PrinterTag
         /// <param name="fileName">Nome do Arquivo;<example> Ex.: XX.PRN </example></param>
         /// <returns></returns>
         /// <remarks>Necessário salvar o arquivo em C:\\;<example>Ex.: sprintf(fileName, "C:\\LABEL");</example></remarks>
-        [DllImport(dPPLB, CharSet = CharSet.Unicode)]
+        [DllImport(dPPLB, CharSet = CharSet.Ansi)]
         private static extern int B_CreatePrn(int selection, string fileName);
 
         /// <summary>
         /// Destrutor
         /// </summary>
-        [DllImport(dPPLB, CharSet = CharSet.Unicode)]
+        [DllImport(dPPLB, CharSet = CharSet.Ansi)]
         private static extern void B_ClosePrn();
 
         /// <summary>
@@ -32,7 +32,7 @@ namespace MeuVirtualMonitor.Infrastructure.PrinterTag
         /// </summary>
         /// <param name="darkness">Scope:<example> value 1 = 200 °C ; value 8 = 300℃. </example></param>
         /// <returns></returns>
-        [DllImport(dPPLB, CharSet = CharSet.Unicode)]
+        [DllImport(dPPLB, CharSet = CharSet.Ansi)]
         private static extern int B_Set_Darkness(int darkness);
 
         /// <summary>
@@ -40,7 +40,7 @@ namespace MeuVirtualMonitor.Infrastructure.PrinterTag
         /// </summary>
         /// <param name="copypiece">Número de impressões</param>
         /// <returns></returns>
-        [DllImport(dPPLB, CharSet = CharSet.Unicode)]
+        [DllImport(dPPLB, CharSet = CharSet.Ansi)]
         private static extern int B_Print_Out(int copypiece);
 
         /// <summary>
@@ -60,7 +60,7 @@ namespace MeuVirtualMonitor.Infrastructure.PrinterTag
         /// <param name="mode">Tipo de documento; <example>Ex.: 'n'</example></param>
         /// <param name="data">Texto a ser impresso; <example>Ex.: "Texto"</example></param>
         /// <returns></returns>
-        [DllImport(dPPLB, CharSet = CharSet.Unicode)]
+        [DllImport(dPPLB, CharSet = CharSet.Ansi)]
         private static extern int B_Prn_Text(int x, int y, int ori, int font, int hor_factor, int ver_factor, char mode, string data);
 
         /// <summary>
@@ -87,7 +87,7 @@ namespace MeuVirtualMonitor.Infrastructure.PrinterTag
         /// <param name="human">Legível para o ser humano; <example></example></param>
         /// <param name="data">Código de barras a ser impresso; <example>Ex.:35679802485709</example></param>
         /// <returns></returns>
-        [DllImport(dPPLB, CharSet = CharSet.Unicode)]
+        [DllImport(dPPLB, CharSet = CharSet.Ansi)]
         private static extern int B_Prn_Barcode(int x, int y, int ori, char typee, int narrow, int width, int height, char human, string data);
 
         /// <summary>
@@ -97,7 +97,7 @@ namespace MeuVirtualMonitor.Infrastructure.PrinterTag
         /// <param name="y">Eixo Y</param>
         /// <param name="fileName">Nome do arquivo a ser impresso; <example></example></param>
         /// <returns></returns>
-        [DllImport(dPPLB, CharSet = CharSet.Unicode)]
+        [DllImport(dPPLB, CharSet = CharSet.Ansi)]
         private static extern int B_Get_Pcx(int x, int y, string fileName);
 
         /// <summary>
@@ -115,7 +115,7 @@ namespace MeuVirtualMonitor.Infrastructure.PrinterTag
         /// <param name="id_name"></param>
         /// <param name="data"></param>
         /// <returns></returns>
-        [DllImport(dPPLB, CharSet = CharSet.Unicode)]
+        [DllImport(dPPLB, CharSet = CharSet.Ansi)]
         private static extern int B_Prn_Text_TrueType(int x, int y, int fSize, string fType, int fSpin, int fWeight, int fItalic, int fUnline, int fStrikeOut, string id_name, string data);
 
         /// <summary>
@@ -125,7 +125,7 @@ namespace MeuVirtualMonitor.Infrastructure.PrinterTag
         /// <param name="y">Eixo Y</param>
         /// <param name="filename">Nome do arquivo</param>
         /// <returns></returns>
-        [DllImport(dPPLB, CharSet = CharSet.Unicode)]
+        [DllImport(dPPLB, CharSet = CharSet.Ansi)]
         private static extern int B_Get_Graphic_ColorBMP(int x, int y, string filename);
 
         /// <summary>
@@ -150,7 +150,7 @@ namespace MeuVirtualMonitor.Infrastructure.PrinterTag
         ///     strcat(strHor_Bytes, "00");
         ///     B_Draw_Box(10,20,200,strHor_Bytes,200);
         /// </remarks>
-        [DllImport(dPPLB, CharSet = CharSet.Unicode)]
+        [DllImport(dPPLB, CharSet = CharSet.Ansi)]
         private static extern int B_Draw_Box(int x, int y, int thickness, int hor_dots, int ver_dots);
 
         /// <summary>
@@ -163,14 +163,14 @@ namespace MeuVirtualMonitor.Infrastructure.PrinterTag
         /// <param name="ver_dots">Especifica a altura da área em pontos.</param>
         /// <returns></returns>
         /// <remarks>The module be saved in the image data momory until the B_Clear_Memory() applied. </remarks>
-        [DllImport(dPPLB, CharSet = CharSet.Unicode)]
+        [DllImport(dPPLB, CharSet = CharSet.Ansi)]
         private static extern int B_Draw_Line(char mode, int x, int y, int hor_dots, int ver_dots);
 
         /// <summary>
         /// Limpa a memória de dados após a impressão.
         /// </summary>
         /// <returns></returns>
-        [DllImport(dPPLB, CharSet = CharSet.Unicode)]
+        [DllImport(dPPLB, CharSet = CharSet.Ansi)]
         private static extern void B_Clear_Memory();
 
         #endregion
@@ -220,7 +220,7 @@ namespace MeuVirtualMonitor.Infrastructure.PrinterTag
 
         protected override object PrintRetangle(RetangleModel model)
         {
-            return B_Draw_Box(model.CoorX, model.CoorY, 0, model.Width, model.Height);
+            return B_Draw_Box(model.CoorX, model.CoorY, 1, model.Width, model.Height);
         }
 
         protected override object PrintText(TextModel model)
@@ -230,7 +230,7 @@ namespace MeuVirtualMonitor.Infrastructure.PrinterTag
 
         protected override object PrintTextFont(TextFontModel model)
         {
-            return B_Prn_Text_TrueType(model.CoorX, model.CoorY, model.FontSize, model.FontName, model.Rotation, 400, model.Italic, model.Unline, 0, "AB", model.Data);
+            return B_Prn_Text_TrueType(model.CoorX, model.CoorY, model.FontSize, model.FontName, model.Rotation, model.Bold > 0 ? 700 : 400, model.Italic, model.Unline, 0, "AB", model.Data);
         }
 
         #endregion

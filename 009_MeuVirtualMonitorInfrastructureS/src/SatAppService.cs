@@ -27,6 +27,7 @@ namespace MeuVirtualMonitor.Infrastructure.Sat
 
         private const string _mensagemDadosCancelamentoInvalido = "dados de cancelamento invalido";
         private const string _mensagemDadosVendaInvalido = "dados da venda invalido";
+        private const string _mensagemEstadoNaoUtilizaComunicador = "estado nao utiliza o comunicador";
         private const string _mensagemDanfeSucesso = "impressao efetuada com sucesso";
 
         private ACBrIntegrador _acbrIntegrador;
@@ -224,6 +225,7 @@ namespace MeuVirtualMonitor.Infrastructure.Sat
             _satModelo = GetSatModelo(model);
             PrinterName = model.Impressora.GetPrinterName();
             _acbrSat = _acbrSat ?? GetComunicador(model);
+            if (_acbrSat == null) throw new Exception(_mensagemEstadoNaoUtilizaComunicador);
             _acbrImpressor = _acbrImpressor ?? GetImpressor(model);
             _acbrIntegrador = _acbrIntegrador ?? GetIntegrador(model);
         }

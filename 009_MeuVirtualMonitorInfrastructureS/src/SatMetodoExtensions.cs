@@ -138,7 +138,7 @@ namespace MeuVirtualMonitor.Infrastructure.Sat
             {SatMetodo.ConsultarStatusOperacional, "numeroSessao|EEEEE|Mensagem|cod|mensagemSEFAZ|NumeroSerie|TipoLan|IP|EnderecoMac|MascaraSubRede|Gateway|DnsPrimario|DnsSecundario|StatusRede|NivelBateria|MemoriaTotal|MemoriaDisp|DataHoraAtual|VersaoSoftware|VersaoLayout|UltimoCFeEmitido|PrimeiroCFeMemoria|UltimoCFeMemoria|DataHoraUltimaTransmissao|DataHoraUltimaComunicacao|DataHoraCertificadoEmissao|DataHoraCertificadoVencimento|EstadoOperacao"},
             {SatMetodo.DesbloquearSAT, "numeroSessao|EEEEE|mensagem|cod|mensagemSEFAZ"},
             {SatMetodo.EnviarDadosVenda, "numeroSessao|EEEEE|CCCC|mensagem|cod|mensagemSEFAZ|arquivoCFeBase64|timeStamp|chaveConsulta|valorTotalCFe|CPFCNPJValue|assinaturaQRCODE"},
-            {SatMetodo.ExtrairLogs, "numeroSessao|EEEEE|mensagem|cod|mensagemSEFAZ|Arquivo de log em base64"},
+            {SatMetodo.ExtrairLogs, "numeroSessao|EEEEE|mensagem|cod|mensagemSEFAZ|arquivoLogBase64"},
             {SatMetodo.TesteFimAFim, "numeroSessao|EEEEE|mensagem|cod|mensagemSEFAZ|arquivoCFeBase64|timeStamp|numDocFiscal|chaveConsulta"},
             {SatMetodo.TrocarCodigoDeAtivacao, "numeroSessao|EEEEE|mensagem|cod|mensagemSEFAZ"},
 
