@@ -58,7 +58,7 @@ namespace MeuVirtualMonitor.AppService
 			return BuscarImpressoraPorFila(fila)?.Nome;
 		}
 
-		public string GetCompartilhametnoImpressoraFila(int fila)
+		public string GetCompartilhamentoImpressoraFila(int fila)
 		{
 			return BuscarImpressoraPorFila(fila)?.Compartilhamento;
 		}
@@ -229,7 +229,7 @@ namespace MeuVirtualMonitor.AppService
 
 				if (File.Exists(arquivoCaminhoDestino) && _naoCopiarExtensoes.Contains(arquivoExtensao))
 					return;
-				CopiarArquivo.CopiarTamamhoDiferente(arquivoCaminhoOrigem, arquivoCaminhoDestino);
+				CopiarArquivo.CopiarTamanhoDiferente(arquivoCaminhoOrigem, arquivoCaminhoDestino);
 			});
 		}
 

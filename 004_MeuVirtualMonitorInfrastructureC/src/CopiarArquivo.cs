@@ -4,10 +4,10 @@ namespace MeuVirtualMonitor.Infrastructure.CrossCutting.Arquivo
 {
     public class CopiarArquivo
     {
-        public static void CopiarTamamhoDiferente(string arquivoOrigem, string arquivoDestino)
+        public static void CopiarTamanhoDiferente(string arquivoOrigem, string arquivoDestino)
         {
             //ignorar se tiver os tamanhos iguais
-            if (ConteMesmoTamamho(arquivoOrigem, arquivoDestino))
+            if (ContemMesmoTamanho(arquivoOrigem, arquivoDestino))
                 return;
 
             try
@@ -25,14 +25,14 @@ namespace MeuVirtualMonitor.Infrastructure.CrossCutting.Arquivo
             }
         }
 
-        private static bool ConteMesmoTamamho(string arquivoOrigem, string arquivoDestino)
+        private static bool ContemMesmoTamanho(string arquivoOrigem, string arquivoDestino)
         {
             if (File.Exists(arquivoOrigem) && File.Exists(arquivoDestino))
             {
-                FileInfo file = new FileInfo(arquivoOrigem);
-                FileInfo file2 = new FileInfo(arquivoDestino);
+                FileInfo origem = new FileInfo(arquivoOrigem);
+                FileInfo destino = new FileInfo(arquivoDestino);
 
-                return file.Length == file2.Length;
+                return origem.Length == destino.Length;
             }
             else
                 return false;

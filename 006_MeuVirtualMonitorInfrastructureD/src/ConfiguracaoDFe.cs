@@ -44,7 +44,7 @@ namespace MeuVirtualMonitor.Infrastructure.Dfe
             Enum.TryParse<TipoEmissao>(model.Configuracao.TipoEmissao.ToString(), out TipoEmissao tpEmis);
             CfgServico.tpEmis = tpEmis;
 
-            CfgServico.cUF = (Estado)Enum.Parse(typeof(Estado), model.Empresa.cUf);
+            CfgServico.cUF = (Estado)Enum.Parse(typeof(Estado), model.Empresa.cUF);
             CfgServico.SalvarXmlServicos = true;
 
             CfgServico.DiretorioSalvarXml = CaminhoPadrao.GetPathSubPasta("DFe");

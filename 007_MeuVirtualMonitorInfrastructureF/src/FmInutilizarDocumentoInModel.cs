@@ -9,7 +9,7 @@ namespace MeuVirtualMonitor.Infrastructure.FiscalManager
         
     }
 
-    public static class DfeInutilizarDocumentoInModelExtensions
+    public static class FmInutilizarDocumentoInModelExtensions
     {
         public static FmInutilizarDocumentoInModel GetFmInutilizarDocumentoInModel(this object parametros)
         {

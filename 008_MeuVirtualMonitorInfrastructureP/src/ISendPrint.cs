@@ -8,7 +8,7 @@ namespace MeuVirtualMonitor.Infrastructure.PrinterTag
         /// <summary>
         /// Imprimir conteudo
         /// </summary>
-        /// <param name="printName">Número do processamento</param>
+        /// <param name="printName">Nome da impressora</param>
         /// <param name="printPort">Porta de comunicação</param>
         /// <param name="contents">Lista referente ao conteudo de impressão</param>
         /// <returns>Retorna: <![CDATA[<StatusPrintingType.Started | StatusPrintingType.Finished>]]></returns>

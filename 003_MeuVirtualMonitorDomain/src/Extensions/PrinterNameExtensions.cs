@@ -17,7 +17,7 @@ namespace MeuVirtualMonitor.Domain.Extensions
         public static string GetPrinterShare(this BasePrinterInModel printer)
         {
             var impressoraAppService = AbstractContainer.Instance.Resolve<IImpressoraAppService>();
-            var compartilhamentoFila = impressoraAppService.GetCompartilhametnoImpressoraFila(printer?.Fila ?? 0);
+            var compartilhamentoFila = impressoraAppService.GetCompartilhamentoImpressoraFila(printer?.Fila ?? 0);
             var shareName = string.Empty.Coalesce(printer?.Compartilhamento, compartilhamentoFila, PrinterExtensions.GetPrinterNamePadrao());
             return shareName;
         }

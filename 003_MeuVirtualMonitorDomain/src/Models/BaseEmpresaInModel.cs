@@ -44,7 +44,7 @@ namespace MeuVirtualMonitor.Domain.Models
         public string xMunicipio { get; set; }
 
         [XmlElement("cUF", IsNullable = true)]
-        public string cUf { get; set; }
+        public string cUF { get; set; }
 
         [XmlElement("xUF", IsNullable = true)]
         public string xUF { get; set; }

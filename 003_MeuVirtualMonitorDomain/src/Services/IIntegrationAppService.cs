@@ -3,6 +3,6 @@ namespace MeuVirtualMonitor.Domain.Services
     public interface IIntegrationAppService
     {
         void SetCodeAndStatus(string code, string status);
-        void SetStatus(string code);
+        void SetStatus(string status);
     }
 }
