@@ -76,7 +76,7 @@ namespace MeuVirtualMonitor.Tests
             var resumo = pessoas.ToList().SetMapper<List<PessoaResumo>>();
             Assert.Equal(new[] { "Ana", "sem nome" }, resumo.Select(r => r.Nome));
 
-            Assert.Equal("%ab%c%", " ab c ".ToLikeSelet());
+            Assert.Equal("%ab%c%", " ab c ".ToLikeSelect());
             Assert.Equal(DayOfWeek.Monday, EnumDomainExtensions.GetEnumFromValue<DayOfWeek>("Monday"));
             Assert.Equal((DayOfWeek)(-1), EnumDomainExtensions.GetEnumFromValue<DayOfWeek>("Feriado"));
             var data = new DateTime(2026, 12, 18, 10, 20, 30);

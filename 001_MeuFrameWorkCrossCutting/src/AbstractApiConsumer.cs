@@ -50,8 +50,8 @@ namespace MeuFrameWork.CrossCutting
             SetProtocolo();
             // Blocks on the task; GetStringAsync fails on a non-success status, so only a
             // successful body reaches the envelope parser.
-            var httpResponse = _client.GetStringAsync(GetUri(GetValueId(entrada))).Result;
-            var retorno = JsonExtensions.GetObjectFromJson<ApiRetorno>(httpResponse);
+            var json = _client.GetStringAsync(GetUri(GetValueId(entrada))).Result;
+            var retorno = JsonExtensions.GetObjectFromJson<ApiRetorno>(json);
             return retorno;
         }
 

@@ -63,7 +63,7 @@ namespace MeuFrameWork.CrossCutting
         }
     }
 
-    public static class ArquivoFtpItemExtensions
+    public static class ArquivoFtpModelExtensions
     {
         public static ArquivoFtpModel GetClone(this ArquivoFtpModel value)
         {
@@ -203,7 +203,7 @@ namespace MeuFrameWork.CrossCutting
         public static ArquivoFtpModel GetArquivoFtpModel(this string value)
         {
             var elements = value.AllTrim().GetLista(' ').ToList();
-            var type = elements[0].StartsWith("d") ? ArquivoFtpType.Directory : elements[0].StartsWith("-") ? ArquivoFtpType.File : default(ArquivoFtpType);
+            var type = elements[0].StartsWith("d") ? ArquivoFtpType.Directory : elements[0].StartsWith("-") ? ArquivoFtpType.File : ArquivoFtpType.Any;
 
             elements.RemoveAt(0);
             elements.RemoveRange(0, 3);

@@ -5,7 +5,7 @@ namespace MeuFrameWork.CrossCutting
 {
     public static class ArquivoFtpTypeExtensions
     {
-        public static bool IsAny(this ArquivoFtpType type) => type.In(default(ArquivoFtpType));
+        public static bool IsAny(this ArquivoFtpType type) => type.In(ArquivoFtpType.Any);
         public static bool IsDirectory(this ArquivoFtpType type) => type.In(ArquivoFtpType.Directory);
         public static bool IsFile(this ArquivoFtpType type) => type.In(ArquivoFtpType.File);
     }

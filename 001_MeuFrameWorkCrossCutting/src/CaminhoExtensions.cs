@@ -21,7 +21,7 @@ namespace MeuFrameWork.CrossCutting
             var sepa = value.Contains("://") ? "/" : "\\";
             var sepaOld = value.Contains("://") ? "\\" : "/";
 
-            var prot_host = value.LeftStr(prot, false, true);
+            var protocolo = value.LeftStr(prot, false, true);
             value = value.RightStr(prot);
             value = value.Replace(sepaOld, sepa);
             value = value.Replace(sepa + sepa, sepa);
@@ -35,7 +35,7 @@ namespace MeuFrameWork.CrossCutting
             var file = value;
 
             var result = CaminhoModel.PathModel.New(
-                prot_host, 
+                protocolo, 
                 sepa,
                 host,
                 user, 

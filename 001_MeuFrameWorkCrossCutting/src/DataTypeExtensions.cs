@@ -33,10 +33,10 @@ namespace MeuFrameWork.CrossCutting
             var typeBase = type.GetBaseType();
 
             // Matching is exact, so byte or a derived class falls through to the object entry.
-            var dateType = _dataTypes.FirstOrDefault(x => x.Types.Contains(typeBase))
+            var dataType = _dataTypes.FirstOrDefault(x => x.Types.Contains(typeBase))
                 ?? _dataTypes.FirstOrDefault(x => x.ElementType.IsObj());
 
-            return dateType;
+            return dataType;
         }
 
         public static string GetConvert(this object value)

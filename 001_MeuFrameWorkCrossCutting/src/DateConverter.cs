@@ -28,10 +28,10 @@ namespace MeuFrameWork.CrossCutting
             var valStr = value != null ? value.ToString() : null;
             // Null or empty input gives null.
             if (valStr.IsEmpty()) return null;
-            var dt = _converterStr.ConvertBack(valStr, null, null, null);
+            var texto = _converterStr.ConvertBack(valStr, null, null, null);
             // Once StrConverter has removed the quotes, the text is parsed as a date and time in
             // the DataHoraInv layout.
-            return dt == null ? default(DateTime?) : dt.ToString().ObterDataHora(DataHoraTipo.DataHoraInv);
+            return texto == null ? default(DateTime?) : texto.ToString().ObterDataHora(DataHoraTipo.DataHoraInv);
         }
     }
 }

@@ -34,23 +34,23 @@ namespace MeuFrameWork.CrossCutting
             return lst;
         }
 
-        public static TAbtrib GetAttributeEnum<TEnum, TAbtrib>(this TEnum enumValue)
+        public static TAtrib GetAttributeEnum<TEnum, TAtrib>(this TEnum enumValue)
             where TEnum : struct
-            where TAbtrib : Attribute
+            where TAtrib : Attribute
         {
             var memInfo = enumValue.GetType().GetMember(enumValue.ToString());
             // When a value matches no member, such as an undefined number or a combination of
             // flags, GetMember finds nothing and the result is null.
-            var attributes = memInfo.FirstOrDefault()?.GetCustomAttributes(typeof(TAbtrib), false).FirstOrDefault() as TAbtrib;
-            return attributes;
+            var attribute = memInfo.FirstOrDefault()?.GetCustomAttributes(typeof(TAtrib), false).FirstOrDefault() as TAtrib;
+            return attribute;
         }
 
-        public static TAbtrib GetAttributeEnum<TEnum, TAbtrib>(string name)
+        public static TAtrib GetAttributeEnum<TEnum, TAtrib>(string name)
             where TEnum : struct
-            where TAbtrib : Attribute
+            where TAtrib : Attribute
         {
             var t = (TEnum)Enum.Parse(typeof(TEnum), name);
-            var attribute = t.GetAttributeEnum<TEnum, TAbtrib>();
+            var attribute = t.GetAttributeEnum<TEnum, TAtrib>();
             return attribute;
         }
 

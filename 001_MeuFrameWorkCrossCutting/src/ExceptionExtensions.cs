@@ -10,7 +10,7 @@ namespace MeuFrameWork.CrossCutting
 {
     public static class ExceptionExtensions
     {
-        public static string GetMensagemInnerExpcetion(this Exception ex, bool isOnlyFirst = false, bool isOnlyLast = false, bool isStackTrace = true)
+        public static string GetMensagemInnerException(this Exception ex, bool isOnlyFirst = false, bool isOnlyLast = false, bool isStackTrace = true)
         {
             var exceptionList = new List<string>();
             for (var e = ex; e != null; e = e.InnerException)

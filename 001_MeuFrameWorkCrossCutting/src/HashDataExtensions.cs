@@ -25,8 +25,8 @@ namespace MeuFrameWork.CrossCutting
         }
         private static byte[] HashHMAC(byte[] key, byte[] message)
         {
-            var hash = new HMACSHA256(key);
-            return hash.ComputeHash(message);
+            var hmac = new HMACSHA256(key);
+            return hmac.ComputeHash(message);
         }
     }
 }

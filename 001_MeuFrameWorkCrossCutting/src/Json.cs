@@ -1,7 +1,7 @@
 /*
  * Links each JsonParteEnum value to the delimiter patterns that mark that kind of JSON part, and
  * finds which kind a given token opens. Each pattern is written as an opening token, then (.*?),
- * then a closing token. GetTipoParse splits the pattern at (.*?) to recover the two tokens.
+ * then a closing token. GetTipoParte splits the pattern at (.*?) to recover the two tokens.
  */
 using System;
 
@@ -17,7 +17,7 @@ namespace MeuFrameWork.CrossCutting
     }
     public static class JsonParteEnumExtensions
     {
-        public static JsonParteAttribute ToJsonParseAttr(this JsonParteEnum tipo)
+        public static JsonParteAttribute ToJsonParteAttr(this JsonParteEnum tipo)
         {
             return tipo.GetAttributeEnum<JsonParteAttribute>();
         }
@@ -31,17 +31,17 @@ namespace MeuFrameWork.CrossCutting
     }
     public static class JsonParteExtensions
     {
-        public static JsonParteEnum? GetTipoParse(this String letra, out String ini, out String fin)
+        public static JsonParteEnum? GetTipoParte(this String letra, out String ini, out String fin)
         {
             ini = null;
             fin = null;
 
             // Enum values are tried in declared order, and the first match wins.
-            var listaJsonPane = Enum.GetValues(typeof(JsonParteEnum));
-            foreach (var jpe in listaJsonPane)
+            var listaJsonParte = Enum.GetValues(typeof(JsonParteEnum));
+            foreach (var jpe in listaJsonParte)
             {
                 var tipo = (JsonParteEnum)jpe;
-                var attr = tipo.ToJsonParseAttr();
+                var attr = tipo.ToJsonParteAttr();
                 foreach (String x in attr.Value)
                 {
                     // For example, the pattern {(.*?)} becomes {|} and splits into { and }.

@@ -1,6 +1,6 @@
 /*
  * Turns objects into JSON with JsonSerializer and reads JSON back into typed objects. The reader
- * walks the text one part at a time: GetTipoParse names the part that the current character opens
+ * walks the text one part at a time: GetTipoParte names the part that the current character opens
  * (a list, an object, a quoted text, or the value after a colon) and gives its closing token, and
  * each value is converted to its member's type by GetConvertBack. Members are matched by their
  * XmlElement name or their own name, ignoring case; unknown members are read and skipped. The
@@ -61,7 +61,7 @@ namespace MeuFrameWork.CrossCutting
         private static object LerParte(string json, ref int posicao, Type tipo)
         {
             PularEspacos(json, ref posicao);
-            var parte = json[posicao].ToString().GetTipoParse(out _, out var fin);
+            var parte = json[posicao].ToString().GetTipoParte(out _, out var fin);
             switch (parte)
             {
                 case JsonParteEnum.Obj:
@@ -83,7 +83,7 @@ namespace MeuFrameWork.CrossCutting
             {
                 var nome = LerParte(json, ref posicao, typeof(string)) as string;
                 PularEspacos(json, ref posicao);
-                if (json[posicao].ToString().GetTipoParse(out var ini, out _) != JsonParteEnum.Val)
+                if (json[posicao].ToString().GetTipoParte(out var ini, out _) != JsonParteEnum.Val)
                     throw new FormatException("JSON invalido na posicao " + posicao);
                 posicao += ini.Length;
 

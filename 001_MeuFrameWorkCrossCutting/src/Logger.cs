@@ -83,7 +83,7 @@ namespace MeuFrameWork.CrossCutting
             if (!_tipos.Contains(tipo)) return;
             // All outputs share one timestamp, so their copies of the entry match.
             var data = DateTime.Now;
-            if (_tipos.Contains(LoggerTipo.ArqLog)) LogArg(tipo, data, mensagem, metodo, gerador, ex);
+            if (_tipos.Contains(LoggerTipo.ArqLog)) LogArq(tipo, data, mensagem, metodo, gerador, ex);
             if (_tipos.Contains(LoggerTipo.MemLog)) LogMem(tipo, data, mensagem, metodo, gerador, ex);
             if (_tipos.Contains(LoggerTipo.ConLog)) LogCon(tipo, data, mensagem, metodo, gerador, ex);
         }
@@ -97,10 +97,10 @@ namespace MeuFrameWork.CrossCutting
             if (Cabecalho.NotEmpty())
                 File.AppendAllText(Caminho, Cabecalho);
         }
-        private static void LogArg(LoggerTipo tipo, DateTime data, String mensagem, string metodo = "", string gerador = null, Exception ex = null)
+        private static void LogArq(LoggerTipo tipo, DateTime data, String mensagem, string metodo = "", string gerador = null, Exception ex = null)
         {
-            // The exception is recorded only as the text from GetMensagemInnerExpcetion.
-            var exMensagem = ex != null ? ex.GetMensagemInnerExpcetion() : null;
+            // The exception is recorded only as the text from GetMensagemInnerException.
+            var exMensagem = ex != null ? ex.GetMensagemInnerException() : null;
             var xmlDestino =
 "<log>\r\n<data>"+data.ToString()+
 "</data>\r\n<tipo>"+tipo.ToString()+

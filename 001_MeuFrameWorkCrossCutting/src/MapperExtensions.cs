@@ -28,17 +28,17 @@ namespace MeuFrameWork.CrossCutting
             var propertyInfos = result.GetType().GetProperties();
             foreach (var item in propertyInfos)
             {
-                var obterModel = model.GetType().GetProperty(item.Name);
-                if (obterModel == null)
+                var propriedadeModel = model.GetType().GetProperty(item.Name);
+                if (propriedadeModel == null)
                     continue;
 
-                var modelGetInfo = obterModel.GetValue(model);
+                var valor = propriedadeModel.GetValue(model);
                 // Null source values are skipped, so the target keeps whatever its constructor
                 // set.
-                if (modelGetInfo == null)
+                if (valor == null)
                     continue;
 
-                item.SetValue(result, modelGetInfo);
+                item.SetValue(result, valor);
             }
         }
 
@@ -47,9 +47,9 @@ namespace MeuFrameWork.CrossCutting
             var listBaseType = list.GetBaseType();
             foreach (var row in modelList)
             {
-                var initList = Activator.CreateInstance(listBaseType);
-                initList.SetMapperObj(row);
-                list.Add(initList);
+                var item = Activator.CreateInstance(listBaseType);
+                item.SetMapperObj(row);
+                list.Add(item);
             }
         }
     }   

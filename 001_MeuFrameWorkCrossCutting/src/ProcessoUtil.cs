@@ -37,7 +37,7 @@ namespace MeuFrameWork.CrossCutting {
 
         public List<TResult> Processar(List<TModel> lista, OnProcessoUtil<TModel, TResult> onExecutar, int? qtdeThread = null)
         {
-            this._onExecutar = onExecutar ?? throw new ArgumentNullException($"{nameof(onExecutar)}");
+            this._onExecutar = onExecutar ?? throw new ArgumentNullException(nameof(onExecutar));
             this._qtdeThread = qtdeThread ?? _qtdeThread;
             this._lockThread = new object[this._qtdeThread];
             this._totalItem = lista.Count;
@@ -79,12 +79,12 @@ namespace MeuFrameWork.CrossCutting {
         private void CriarThread()
         {
             // Items are taken in list order: with 3 threads and 7 items the waves are 3, 3 and 1.
-            var threads = _lista
+            var itens = _lista
                 .Where(x => x.Tipo.IsNaoIniciado())
                 .Take(_qtdeThread);
 
             int seq = 0;
-            foreach (var item in threads)
+            foreach (var item in itens)
             {
                 item.Tipo = ProcessarTipo.Iniciado;
                 item.Sequencia = seq++;

@@ -27,9 +27,9 @@ namespace MeuFrameWork.CrossCutting
         void _Load(object sender, EventArgs e)
         {
             this.Hide();
-            Thread trd = new Thread(ShowProgressBar); trd.Start();
-            _worker.ProgressChanged += (o, ex) => _form.UpdateProgress(ex.Total, ex.Progress, ex.Message);            
-            _worker.HardWorkDone += (o, ex) => { done = true; this.Show(); };            
+            Thread thread = new Thread(ShowProgressBar); thread.Start();
+            _worker.ProgressChanged += (o, e) => _form.UpdateProgress(e.Total, e.Progress, e.Message);            
+            _worker.HardWorkDone += (o, e) => { done = true; this.Show(); };            
             _worker.DoWork();
         }
 

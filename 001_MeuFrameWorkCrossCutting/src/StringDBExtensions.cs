@@ -6,7 +6,7 @@ namespace MeuFrameWork.CrossCutting
 {
     public static class StringDBExtensions
     {
-        public static string ToLikeSelet(this string value)
+        public static string ToLikeSelect(this string value)
         {
             return !string.IsNullOrWhiteSpace(value) ?
                 $"%{value.Trim().Replace(" ", "%")}%" : value;

@@ -17,10 +17,10 @@ namespace MeuFrameWork.CrossCutting {
                 if (item == null)
                     continue;
 
-                if (item is string[] x1)
-                    lista.AddRange(x1);
-                else if (item is string x2)
-                    lista.Add(x2);
+                if (item is string[] textos)
+                    lista.AddRange(textos);
+                else if (item is string texto)
+                    lista.Add(texto);
                 else if (item != null)
                     lista.Add(item.ToString());
             }

@@ -8,7 +8,7 @@ using System.Runtime.InteropServices;
 
 namespace MeuFrameWork.CrossCutting {
     public class WindowHideExtensions {
-        public const int SW_HIDDEN = 0;
+        public const int SW_HIDE = 0;
         public const int SW_SHOWMINIMIZED = 2;
 
         [DllImport("user32.dll")]
