@@ -35,8 +35,8 @@ namespace MeuVirtualMonitor.Infrastructure.Dfe
 
         public void SetConfig(DfeBaseInModel model)
         {
-            Enum.TryParse<ModeloDocumento>(model.Configuracao.ModeloDocumento.ToString(), out ModeloDocumento mode);
-            CfgServico.ModeloDocumento = mode;
+            Enum.TryParse<ModeloDocumento>(model.Configuracao.ModeloDocumento.ToString(), out ModeloDocumento modelo);
+            CfgServico.ModeloDocumento = modelo;
 
             Enum.TryParse<TipoAmbiente>(model.Configuracao.TipoAmbiente.ToString(), out TipoAmbiente tpAmb);
             CfgServico.tpAmb = tpAmb;

@@ -62,11 +62,11 @@ namespace MeuVirtualMonitor.Infrastructure.Dfe
             if (_nfe == null)
                 throw new Exception(_mensagemDadosVendaInvalido);
 
-            var idlote = model.IdLote ?? 1;
+            var idLote = model.IdLote ?? 1;
             var indicadorSincronizacao = model.Configuracao.IndicadorSincronizacao ?? 1;
             IndicadorSincronizacao indicador;
             Enum.TryParse<IndicadorSincronizacao>(indicadorSincronizacao.ToString(), out indicador);
-            var retEnvio = _servicoNFe.NFeAutorizacao(idlote, indicador, new System.Collections.Generic.List<NFe.Classes.NFe>() { _nfe }, false);
+            var retEnvio = _servicoNFe.NFeAutorizacao(idLote, indicador, new System.Collections.Generic.List<NFe.Classes.NFe>() { _nfe }, false);
             if (!retEnvio.Retorno.cStat.In(100, 103))
                 throw new Exception(retEnvio.RetornoCompletoStr);
 
@@ -88,13 +88,13 @@ namespace MeuVirtualMonitor.Infrastructure.Dfe
             var model = parametros.GetDfeEnviarDadosCancelamentoInModel();
             SetarComps(model);
 
-            var idlote = model.IdLote ?? 1;
+            var idLote = model.IdLote ?? 1;
             var sequenciaEvento = model.SequenciaEvento ?? 1;
             var chaveAcesso = model.ChaveAcesso.Validar(_mensagemChaveAcessoInvalida);
             var protocolo = model.Protocolo.Validar(_mensagemProtocoloInvalido);
             var cnpj = model.Empresa.CNPJ.Validar(_mensagemCnpjEmitenteInvalido);
             var motivo = model.Motivo.Validar(_mensagemMotivoInvalido);
-            var retEnvio = _servicoNFe.RecepcaoEventoCancelamento(idlote, sequenciaEvento, protocolo, chaveAcesso, motivo, cnpj);
+            var retEnvio = _servicoNFe.RecepcaoEventoCancelamento(idLote, sequenciaEvento, protocolo, chaveAcesso, motivo, cnpj);
             if (!retEnvio.Retorno.cStat.In(101, 573))
                 throw new Exception(retEnvio.RetornoCompletoStr);
 
@@ -144,8 +144,8 @@ namespace MeuVirtualMonitor.Infrastructure.Dfe
         public object ImprimirDanfe(object parametros)
         {
             var model = parametros.GetDfeImprimirDanfeInModel();
-            var config = new NfceRepository();
-            var configuracao = config.BuscarConfigPadrao();
+            var nfceRepository = new NfceRepository();
+            var configuracao = nfceRepository.BuscarConfigPadrao();
 
             var detalheVenda = 2;
 
@@ -173,8 +173,8 @@ namespace MeuVirtualMonitor.Infrastructure.Dfe
         public object ImprimirDanfeCancelamento(object parametros)
         {
             var model = parametros.GetDfeImprimirDanfeCancelamentoInModel();
-            var config = new NfceRepository();
-            var configuracao = config.BuscarConfigPadrao();
+            var nfceRepository = new NfceRepository();
+            var configuracao = nfceRepository.BuscarConfigPadrao();
 
             var detalheVenda = 2;
 
@@ -263,7 +263,7 @@ namespace MeuVirtualMonitor.Infrastructure.Dfe
         {
             var dadosVenda = model.IsBase64.GetValueOrDefault() ? model.DadosVenda.Base64Decode() : model.DadosVenda;
 
-            var nfeProcContingencia = GetDadosVendaProcContigencia(dadosVenda);
+            var nfeProcContingencia = GetDadosVendaProcContingencia(dadosVenda);
             if (nfeProcContingencia != null)
                 return nfeProcContingencia;
 
@@ -309,7 +309,7 @@ namespace MeuVirtualMonitor.Infrastructure.Dfe
             return null;
         }
 
-        private nfeProc GetDadosVendaProcContigencia(string dadosVenda)
+        private nfeProc GetDadosVendaProcContingencia(string dadosVenda)
         {
             var xmlNFe = dadosVenda.GetNFe();
             if (xmlNFe.IsEmpty())

@@ -106,10 +106,10 @@ namespace MeuVirtualMonitor.Infrastructure.Dfe
             // chNFe is preferred. Without it, the first Id attribute in the text is used with
             // every "NFe" substring removed, so an Id of "NFe" followed by 44 digits yields the
             // bare key.
-            var protocoloXml = xml.GetValueElm("chNFe") ?? xml.GetValueAtr("Id")?.Replace("NFe", "");
+            var chNFe = xml.GetValueElm("chNFe") ?? xml.GetValueAtr("Id")?.Replace("NFe", "");
             // New validates the key before splitting it, so text without a usable key does not get
             // past this line.
-            DfeChaveAcesso chaveAcesso = DfeChaveAcesso.New(protocoloXml);
+            DfeChaveAcesso chaveAcesso = DfeChaveAcesso.New(chNFe);
 
             // The time falls back from receipt time to contingency-entry time to emission time.
             // Whichever is found must match the offset format expected by
@@ -123,7 +123,7 @@ namespace MeuVirtualMonitor.Infrastructure.Dfe
             var tpAmb = xml.GetValueElm("tpAmb");
             // verProc, the emitting application's version, stands in when there is no verAplic.
             var verAplic = xml.GetValueElm("verAplic") ?? xml.GetValueElm("verProc");
-            var infProt = xml.GetValueElmInc("infProt")?.GetValueAtr("Id");
+            var infProtId = xml.GetValueElmInc("infProt")?.GetValueAtr("Id");
             // When there is no xMotivo, the xJust justification text is used instead.
             var xMotivo = xml.GetValueElm("xMotivo") ?? xml.GetValueElm("xJust");
 
@@ -132,10 +132,10 @@ namespace MeuVirtualMonitor.Infrastructure.Dfe
             {
                 infProt = new NFe.Classes.Protocolo.infProt
                 {
-                    Id = infProt,
+                    Id = infProtId,
                     tpAmb = (DFe.Classes.Flags.TipoAmbiente)tpAmb.ParseToInt(),
                     verAplic = verAplic,
-                    chNFe = protocoloXml,
+                    chNFe = chNFe,
                     dhRecbto = dhRecbto.ParseToDateTimeWithTimeZone(),
                     nProt = nProt,
                     digVal = digVal,

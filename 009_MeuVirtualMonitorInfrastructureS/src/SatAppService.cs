@@ -91,20 +91,20 @@ namespace MeuVirtualMonitor.Infrastructure.Sat
         {
             var model = parametros.GetSatEnviarDadosVendaInModel();
             SetarComps(model);
-            var usuario = SatIntegracaoInModel.New(SatIntegracao.Venda, _integracao).CarregarConteudo();
+            var integracao = SatIntegracaoInModel.New(SatIntegracao.Venda, _integracao).CarregarConteudo();
 
             CFe = GetDadosVenda(model);
 
             if (CFe.IsNull()) throw new Exception(_mensagemDadosVendaInvalido);
             Ativar();
 
-            if (!usuario.IsNaoProcessar)
+            if (!integracao.IsNaoProcessar)
             {
                 var resp = _acbrSat.EnviarDadosVenda(CFe);
 
                 if (resp.CodigoDeRetorno != 6000) return SatMetodo.EnviarDadosVenda.GetRetornoMetodo(resp.RetornoStr);
 
-                usuario.ComConteudo(resp.Venda.GetXml()).ComRetornoStr(resp.RetornoStr);
+                integracao.ComConteudo(resp.Venda.GetXml()).ComRetornoStr(resp.RetornoStr);
             }
 
             if (model.IsImprimirDanfe ?? true)
@@ -114,29 +114,29 @@ namespace MeuVirtualMonitor.Infrastructure.Sat
                     Empresa = model.Empresa,
                     Impressora = model.Impressora,
                     Configuracao = model.Configuracao,
-                    DadosVenda = usuario.Conteudo
+                    DadosVenda = integracao.Conteudo
                 };
 
                 ImprimirDanfe(mod);
             }
 
-            usuario.GravarConteudo();
+            integracao.GravarConteudo();
 
-            return SatMetodo.EnviarDadosVenda.GetRetornoMetodo(usuario.RetornoStr);
+            return SatMetodo.EnviarDadosVenda.GetRetornoMetodo(integracao.RetornoStr);
         }
 
         public object CancelarUltimaVenda(object parametros)
         {
             var model = parametros.GetSatEnviarDadosCancelamentoInModel();
             SetarComps(model);
-            var usuario = SatIntegracaoInModel.New(SatIntegracao.Cancelamento, _integracao).CarregarConteudo();
+            var integracao = SatIntegracaoInModel.New(SatIntegracao.Cancelamento, _integracao).CarregarConteudo();
 
             CFeCanc = GetDadosCancelamento(model);
 
             if (CFeCanc.IsNull()) throw new Exception(_mensagemDadosCancelamentoInvalido);
             Ativar();
 
-            if (!usuario.IsNaoProcessar)
+            if (!integracao.IsNaoProcessar)
             {
                 CancelamentoSatResposta resp = null;
 
@@ -163,7 +163,7 @@ namespace MeuVirtualMonitor.Infrastructure.Sat
                     return SatMetodo.CancelarUltimaVenda.GetRetornoMetodo(resp.RetornoStr);
                 }
 
-                usuario.ComConteudo((resp?.Cancelamento ?? CFeCanc).GetXml()).ComRetornoStr(resp.RetornoStr);
+                integracao.ComConteudo((resp?.Cancelamento ?? CFeCanc).GetXml()).ComRetornoStr(resp.RetornoStr);
             }
 
             if (model.IsImprimirDanfe ?? true)
@@ -173,14 +173,14 @@ namespace MeuVirtualMonitor.Infrastructure.Sat
                     Empresa = model.Empresa,
                     Impressora = model.Impressora,
                     Configuracao = model.Configuracao,
-                    DadosCancelamento = usuario.Conteudo
+                    DadosCancelamento = integracao.Conteudo
                 };
 
                 ImprimirDanfeCancelamento(mod);
             }
 
-            usuario.GravarConteudo();
-            return SatMetodo.CancelarUltimaVenda.GetRetornoMetodo(usuario.RetornoStr);
+            integracao.GravarConteudo();
+            return SatMetodo.CancelarUltimaVenda.GetRetornoMetodo(integracao.RetornoStr);
         }
 
         public object ImprimirDanfe(object parametros)

@@ -2,7 +2,7 @@ using MeuFrameWork.CrossCutting;
 
 namespace MeuVirtualMonitor.Infrastructure.Sat
 {
-    public static class SatIntegracaoInModelExntesions
+    public static class SatIntegracaoInModelExtensions
     {
         #region [ Methods ]
 

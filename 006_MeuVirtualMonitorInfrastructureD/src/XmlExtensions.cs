@@ -56,18 +56,18 @@ namespace MeuVirtualMonitor.Infrastructure.Dfe
             if (!inc)
                 iIni = iIni + ini.Length;
 
-            string string1 = xml.Substring(iIni);
+            string resto = xml.Substring(iIni);
 
             // The end marker is searched only after the start position, so an earlier occurrence
             // of fin is ignored.
-            int iFin = string1.IndexOf(fin);
+            int iFin = resto.IndexOf(fin);
             if (iFin < 0)
                 return null;
 
             if (inc)
                 iFin = iFin + fin.Length;
 
-            string string2 = string1.Substring(0, iFin);
+            string string2 = resto.Substring(0, iFin);
             return string2;
         }
     }
