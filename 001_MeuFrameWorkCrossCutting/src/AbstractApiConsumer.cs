@@ -51,8 +51,7 @@ namespace MeuFrameWork.CrossCutting
             // Blocks on the task; GetStringAsync fails on a non-success status, so only a
             // successful body reaches the envelope parser.
             var json = _client.GetStringAsync(GetUri(GetValueId(entrada))).Result;
-            var retorno = JsonExtensions.GetObjectFromJson<ApiRetorno>(json);
-            return retorno;
+            return JsonExtensions.GetObjectFromJson<ApiRetorno>(json);
         }
 
         public virtual ApiRetorno PostAsync(object entrada, string url = null)
@@ -118,8 +117,7 @@ namespace MeuFrameWork.CrossCutting
         protected virtual StringContent GetContent(object entrada)
         {
             string json = JsonExtensions.GetJsonFromObject<object>(entrada, false);
-            var content = new StringContent(json, Encoding.UTF8, "application/json");
-            return content;
+            return new StringContent(json, Encoding.UTF8, "application/json");
         }
         protected virtual ApiRetorno GetApiRetorno(String retorno)
         {

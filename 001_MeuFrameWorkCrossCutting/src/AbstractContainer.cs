@@ -100,8 +100,7 @@ namespace MeuFrameWork.CrossCutting
 
         private object GetInstanceTransient(RegisterType resolver)
         {
-            var element = GetInstanceObject(resolver);
-            return element;
+            return GetInstanceObject(resolver);
         }
 
         private object GetInstanceObject(RegisterType resolver)
@@ -113,8 +112,7 @@ namespace MeuFrameWork.CrossCutting
             {
                 parameters.Add(GetInstance(par.ParameterType));
             });
-            var element = Activator.CreateInstance(resolver.ElementType, parameters.ToArray());
-            return element;
+            return Activator.CreateInstance(resolver.ElementType, parameters.ToArray());
         }
     }
 }

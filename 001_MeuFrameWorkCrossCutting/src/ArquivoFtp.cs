@@ -67,8 +67,7 @@ namespace MeuFrameWork.CrossCutting
     {
         public static ArquivoFtpModel GetClone(this ArquivoFtpModel value)
         {
-            var result = ArquivoFtpModel.New(value.Type, value.Name, value.Path, value.Date, value.Time, value.Size);
-            return result;
+            return ArquivoFtpModel.New(value.Type, value.Name, value.Path, value.Date, value.Time, value.Size);
         }
     }
 
@@ -215,7 +214,7 @@ namespace MeuFrameWork.CrossCutting
             var size = elements[0];
             elements.RemoveAt(0);
 
-            var result = new ArquivoFtpModel
+            return new ArquivoFtpModel
             {
                 Type = type,
                 Name = string.Join(" ", elements),
@@ -223,8 +222,6 @@ namespace MeuFrameWork.CrossCutting
                 Time = time,
                 Size = size.ObterInteiro().GetValueOrDefault()
             };
-
-            return result;
         }
 
         /// <summary>

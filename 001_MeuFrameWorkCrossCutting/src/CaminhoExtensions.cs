@@ -34,7 +34,7 @@ namespace MeuFrameWork.CrossCutting
 
             var file = value;
 
-            var result = CaminhoModel.PathModel.New(
+            return CaminhoModel.PathModel.New(
                 protocolo, 
                 sepa,
                 host,
@@ -43,16 +43,13 @@ namespace MeuFrameWork.CrossCutting
                 path, 
                 file
             );
-
-            return result;
         }
 
         public static CaminhoModel.PathModel GetClone(this CaminhoModel.PathModel model)
         {
             // Sepa is passed explicitly, so the copy keeps it rather than recomputing it from
             // Prot.
-            var result = CaminhoModel.PathModel.New(model.Prot, model.Sepa, model.Host, model.User, model.Pass, model.Path, model.File);
-            return result;
+            return CaminhoModel.PathModel.New(model.Prot, model.Sepa, model.Host, model.User, model.Pass, model.Path, model.File);
         }
 
         public static string GetProtAndHost(this CaminhoModel.PathModel model) => model.Prot + model.Host + model.Sepa;

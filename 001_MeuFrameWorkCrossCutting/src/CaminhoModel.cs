@@ -40,15 +40,13 @@ namespace MeuFrameWork.CrossCutting
                 string path = null, 
                 string file = null
             ) {
-                var result = new PathModel()
+                return new PathModel()
                 .ComProt(prot)
                 .ComSepa(sepa)
                 .ComHost(host)
                 .ComAuth(user, pass)
                 .ComPath(path)
                 .ComFile(file);
-
-                return result;
             }
 
             public PathModel ComProt(string value)
@@ -90,15 +88,12 @@ namespace MeuFrameWork.CrossCutting
 
             public override string ToString()
             {
-                var pathFull =
-                    this.Prot
+                return this.Prot
                     + StringJoinExtensions.GetJoin(this.Sepa, 
                         this.Host,
                         this.Path, 
                         this.File
                     );
-
-                return pathFull;
             }
         }
     }

@@ -33,10 +33,8 @@ namespace MeuFrameWork.CrossCutting
             var typeBase = type.GetBaseType();
 
             // Matching is exact, so byte or a derived class falls through to the object entry.
-            var dataType = _dataTypes.FirstOrDefault(x => x.Types.Contains(typeBase))
+            return _dataTypes.FirstOrDefault(x => x.Types.Contains(typeBase))
                 ?? _dataTypes.FirstOrDefault(x => x.ElementType.IsObj());
-
-            return dataType;
         }
 
         public static string GetConvert(this object value)

@@ -14,8 +14,7 @@ namespace MeuFrameWork.CrossCutting
         {
             // Without a DefaultValue attribute the fallback is false; with one, the attribute
             // value goes through BooleanUtil.IsTrue.
-            var boolean = ConfigurationApp.GetBool(value.GetXmlEnum(), BooleanUtil.IsTrue(value.GetDefaultValueEnum(false)));
-            return boolean;
+            return ConfigurationApp.GetBool(value.GetXmlEnum(), BooleanUtil.IsTrue(value.GetDefaultValueEnum(false)));
         }
 
         public static DateTime GetConfigDate<TEnum>(this TEnum value)
@@ -23,22 +22,19 @@ namespace MeuFrameWork.CrossCutting
         {
             // Without a DefaultValue attribute the fallback is default(DateTime), which ToDate
             // returns unchanged.
-            var date = ConfigurationApp.GetDate(value.GetXmlEnum(), value.GetDefaultValueEnum(default(DateTime)).ToDate());
-            return date;
+            return ConfigurationApp.GetDate(value.GetXmlEnum(), value.GetDefaultValueEnum(default(DateTime)).ToDate());
         }
 
         public static int GetConfigInt<TEnum>(this TEnum value)
             where TEnum : struct
         {
-            var integer = ConfigurationApp.GetInt(value.GetXmlEnum(), value.GetDefaultValueEnum(0).ToInt());
-            return integer;
+            return ConfigurationApp.GetInt(value.GetXmlEnum(), value.GetDefaultValueEnum(0).ToInt());
         }
 
         public static double GetConfigReal<TEnum>(this TEnum value)
             where TEnum : struct
         {
-            var real = ConfigurationApp.GetReal(value.GetXmlEnum(), value.GetDefaultValueEnum(0d).ToReal());
-            return real;
+            return ConfigurationApp.GetReal(value.GetXmlEnum(), value.GetDefaultValueEnum(0d).ToReal());
         }
 
         public static string GetConfigStr<TEnum>(this TEnum value)
@@ -46,8 +42,7 @@ namespace MeuFrameWork.CrossCutting
         {
             // Without the attribute GetDefaultValueEnum returns null, and Convert.ToString turns
             // that into an empty string.
-            var str = ConfigurationApp.GetStr(value.GetXmlEnum(), value.GetDefaultValueEnum().ToStr());
-            return str;
+            return ConfigurationApp.GetStr(value.GetXmlEnum(), value.GetDefaultValueEnum().ToStr());
         }
     }
 }

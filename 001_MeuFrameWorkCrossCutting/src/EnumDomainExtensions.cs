@@ -24,14 +24,12 @@ namespace MeuFrameWork.CrossCutting
 
             // Builds one anonymous Name/Value pair per member, sorted by display name. The query
             // is deferred, so it runs again each time the result is enumerated.
-            var lst = from i in Enumerable.Range(0, values.Length)
+            return from i in Enumerable.Range(0, values.Length)
                       let name = ((TEnum)values.GetValue(i)).GetDescriptionEnum() // < -- NOME QUE APARECE
                       let value = ((TEnum)values.GetValue(i)).GetXmlEnum()        // < -- DESTINO
                       let data = new { Name = name, Value = value }
                       orderby data.Name
                       select data as object;
-
-            return lst;
         }
 
         public static TAtrib GetAttributeEnum<TEnum, TAtrib>(this TEnum enumValue)
@@ -41,8 +39,7 @@ namespace MeuFrameWork.CrossCutting
             var memInfo = enumValue.GetType().GetMember(enumValue.ToString());
             // When a value matches no member, such as an undefined number or a combination of
             // flags, GetMember finds nothing and the result is null.
-            var attribute = memInfo.FirstOrDefault()?.GetCustomAttributes(typeof(TAtrib), false).FirstOrDefault() as TAtrib;
-            return attribute;
+            return memInfo.FirstOrDefault()?.GetCustomAttributes(typeof(TAtrib), false).FirstOrDefault() as TAtrib;
         }
 
         public static TAtrib GetAttributeEnum<TEnum, TAtrib>(string name)
@@ -50,8 +47,7 @@ namespace MeuFrameWork.CrossCutting
             where TAtrib : Attribute
         {
             var t = (TEnum)Enum.Parse(typeof(TEnum), name);
-            var attribute = t.GetAttributeEnum<TEnum, TAtrib>();
-            return attribute;
+            return t.GetAttributeEnum<TEnum, TAtrib>();
         }
 
         public static TEnum GetEnumFromValue<TEnum>(string value)
@@ -105,15 +101,13 @@ namespace MeuFrameWork.CrossCutting
         public static bool In<TEnum>(this TEnum type, params TEnum[] types)
             where TEnum : struct
         {
-            var result = types.Contains(type);
-            return result;
+            return types.Contains(type);
         }
 
         public static string ToValue<TEnum>(this TEnum type)
             where TEnum : struct
         {
-            var data = type.ToString();
-            return data;
+            return type.ToString();
         }
 
         public static TEnum ToValueType<TEnum>(this string value)

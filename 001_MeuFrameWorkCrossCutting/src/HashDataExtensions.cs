@@ -20,8 +20,7 @@ namespace MeuFrameWork.CrossCutting
             byte[] textBytes = Encoding.UTF8.GetBytes(data);
             byte[] hash = HashHMAC(keyBytes, textBytes);
             // A SHA-256 digest is 32 bytes, so the result is always 44 Base64 characters.
-            string hashString = Convert.ToBase64String(hash);
-            return hashString;
+            return Convert.ToBase64String(hash);
         }
         private static byte[] HashHMAC(byte[] key, byte[] message)
         {

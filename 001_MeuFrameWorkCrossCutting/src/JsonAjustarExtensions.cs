@@ -21,8 +21,7 @@ namespace MeuFrameWork.CrossCutting
             // Null or empty input gives null.
             if (conteudo.IsEmpty()) return null;
             conteudo = conteudo.Replace("\r", "").Replace("\n", "").Trim();
-            RegexOptions options = RegexOptions.None;
-            Regex regex = new Regex(@"[ ]{2,}", options);
+            Regex regex = new Regex(@"[ ]{2,}", RegexOptions.None);
             conteudo = regex.Replace(conteudo, " ");
             return conteudo;
         }

@@ -161,8 +161,7 @@ namespace MeuFrameWork.CrossCutting
         {
             var config = tipo.GetConfig();
             var def = tipo.GetValueDef();
-            var valor = LerConfig(config, def);
-            return valor;
+            return LerConfig(config, def);
         }
     }
 }

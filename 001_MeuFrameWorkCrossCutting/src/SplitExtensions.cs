@@ -13,8 +13,7 @@ namespace MeuFrameWork.CrossCutting
             var parts = str.Split(sep);
             // index is one-based here: "a.b.c" with index 2 gives "b". An index above the part
             // count gives null, but zero throws.
-            var result = parts.Length >= index ? parts[index - 1] : null;
-            return result;
+            return parts.Length >= index ? parts[index - 1] : null;
         }
 
         public static string GetParte(this string[] partes, int index)

@@ -32,8 +32,7 @@ namespace MeuFrameWork.CrossCutting
             // generic argument sits on the base type; otherwise the list's own type carries it.
             // Single throws unless there is exactly one argument.
             var listaType = !baseTypeList.BaseType.IsObjetoType() ? baseTypeList.BaseType : baseTypeList;
-            var baseType = listaType.GetGenericArguments().Single();
-            return baseType;
+            return listaType.GetGenericArguments().Single();
         }
     }
 }

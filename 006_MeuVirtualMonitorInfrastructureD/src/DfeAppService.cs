@@ -13,7 +13,6 @@ using NFe.Utils.NFe;
 using NFe.Servicos.Retorno;
 using NFe.Classes.Informacoes.Identificacao.Tipos;
 using NFe.Classes.Servicos.Tipos;
-using System.Linq;
 
 namespace MeuVirtualMonitor.Infrastructure.Dfe
 {
@@ -301,9 +300,7 @@ namespace MeuVirtualMonitor.Infrastructure.Dfe
         {
             if (!string.IsNullOrWhiteSpace(model.Configuracao.ImagemLogotipo))
             {
-                var imagemLogotipo = Convert.FromBase64String(model.Configuracao.ImagemLogotipo);
-
-                return imagemLogotipo.ToArray();
+                return Convert.FromBase64String(model.Configuracao.ImagemLogotipo);
             }
 
             return null;

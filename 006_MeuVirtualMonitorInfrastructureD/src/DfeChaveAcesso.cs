@@ -70,7 +70,7 @@ namespace MeuVirtualMonitor.Infrastructure.Dfe
             // The widths are contiguous, 2+4+14+2+3+9+1+8+1 = 44, so every character belongs to
             // exactly one field. For example, positions 20–21 give mod, 25–33 give nNF, and
             // position 43 alone gives cDV.
-            var dfeChaveAcesso = new DfeChaveAcesso
+            return new DfeChaveAcesso
             {
                 cUF = chave.Substring(0, 2),
                 AAMM = chave.Substring(2, 4),
@@ -82,8 +82,6 @@ namespace MeuVirtualMonitor.Infrastructure.Dfe
                 cNF = chave.Substring(35, 8),
                 cDV = chave.Substring(43, 1)
             };
-
-            return dfeChaveAcesso;
         }
     }
 }

@@ -97,8 +97,7 @@ namespace MeuVirtualMonitor.Infrastructure.Dfe
         {
             // Because the inclusive variant is used, the result starts at the opening NFe tag and
             // ends after its closing tag. It is null when either marker is missing.
-            var xmlNFe = XmlExtensions.GetValueElmInc(dadosVenda, "NFe");
-            return xmlNFe;
+            return XmlExtensions.GetValueElmInc(dadosVenda, "NFe");
         }
 
         public static protNFe GetProtocolo(this string xml)

@@ -14,8 +14,7 @@ namespace MeuVirtualMonitor.Infrastructure.Dfe
         {
             // Element content is tried first; attribute values are searched only when no element
             // of that name matches.
-            string value = xml.GetValueElm(cod, inc) ?? xml.GetValueAtr(cod, inc);
-            return value;
+            return xml.GetValueElm(cod, inc) ?? xml.GetValueAtr(cod, inc);
         }
 
         public static string GetValueXmlInc(this string xml, string cod) => xml.GetValueXml(cod, true);
@@ -25,11 +24,9 @@ namespace MeuVirtualMonitor.Infrastructure.Dfe
             // Tries the plain opening tag, then an opening tag with attributes, then a
             // self-closing tag. For an element with attributes and inc false, the result begins
             // with its attribute text.
-            string valueElm = xml.GetValueTag($"<{cod}>", $"</{cod}>", inc) ?? 
+            return xml.GetValueTag($"<{cod}>", $"</{cod}>", inc) ?? 
                 xml.GetValueTag($"<{cod} ", $"</{cod}>", inc) ?? 
                 xml.GetValueTag($"<{cod} ", "/>", inc);
-
-            return valueElm;
         }
 
         public static string GetValueElmInc(this string xml, string cod) => xml.GetValueElm(cod, true);
@@ -37,8 +34,7 @@ namespace MeuVirtualMonitor.Infrastructure.Dfe
         public static string GetValueAtr(this string xml, string cod, bool inc = false)
         {
             // The value ends at its closing quote, the first quote after the opening one.
-            string valueAtr = xml.GetValueTag($" {cod}=\"", "\"", inc);
-            return valueAtr;
+            return xml.GetValueTag($" {cod}=\"", "\"", inc);
         }
 
         public static string GetValueAtrInc(this string xml, string cod) => xml.GetValueAtr(cod, true);
@@ -67,8 +63,7 @@ namespace MeuVirtualMonitor.Infrastructure.Dfe
             if (inc)
                 iFin = iFin + fin.Length;
 
-            string string2 = resto.Substring(0, iFin);
-            return string2;
+            return resto.Substring(0, iFin);
         }
     }
 }

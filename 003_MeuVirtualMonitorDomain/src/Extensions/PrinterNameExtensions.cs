@@ -10,16 +10,14 @@ namespace MeuVirtualMonitor.Domain.Extensions
         {
             var impressoraAppService = AbstractContainer.Instance.Resolve<IImpressoraAppService>();
             var nomeImpressoraFila = impressoraAppService.GetNomeImpressoraFila(printer?.Fila ?? 0);
-            var printName = string.Empty.Coalesce(printer?.Nome, nomeImpressoraFila, PrinterExtensions.GetPrinterNamePadrao());
-            return printName;
+            return string.Empty.Coalesce(printer?.Nome, nomeImpressoraFila, PrinterExtensions.GetPrinterNamePadrao());
         }
 
         public static string GetPrinterShare(this BasePrinterInModel printer)
         {
             var impressoraAppService = AbstractContainer.Instance.Resolve<IImpressoraAppService>();
             var compartilhamentoFila = impressoraAppService.GetCompartilhamentoImpressoraFila(printer?.Fila ?? 0);
-            var shareName = string.Empty.Coalesce(printer?.Compartilhamento, compartilhamentoFila, PrinterExtensions.GetPrinterNamePadrao());
-            return shareName;
+            return string.Empty.Coalesce(printer?.Compartilhamento, compartilhamentoFila, PrinterExtensions.GetPrinterNamePadrao());
         }
     }
 }
