@@ -33,7 +33,7 @@ namespace MeuVirtualMonitor.Infrastructure.Sat
             var now = DateTime.Now;
             var diaEmissao = Math.Min(now.Day, DateTime.DaysInMonth(anoEmissao, mesEmissao));
             var dhEmissao = new DateTime(anoEmissao, mesEmissao, diaEmissao, now.Hour, now.Minute, now.Second, now.Millisecond);
-            var dhEmissao1 = new DateTime(anoEmissao, mesEmissao, diaEmissao);
+            var dataEmissao = new DateTime(anoEmissao, mesEmissao, diaEmissao);
 
             return new CFeCancIde()
             {
@@ -44,7 +44,7 @@ namespace MeuVirtualMonitor.Infrastructure.Sat
                 CNf = cNF,
                 CDv = cDV,
                 NCFe = nCFe,
-                DEmi = dhEmissao1,
+                DEmi = dataEmissao,
                 HEmi = dhEmissao,
                 DhEmissao = dhEmissao
             };
