@@ -26,7 +26,7 @@ namespace MeuVirtualMonitor.Tests
         }
 
         /// <summary>The text of each page printed while acao ran, oldest first.</summary>
-        public static string[] Paginas(Action acao, int quantidade = 1)
+        public static string[] Paginas(Action acao)
         {
             Directory.CreateDirectory(_pasta);
             var antes = Directory.GetFiles(_pasta, "*.pdf");
@@ -34,7 +34,7 @@ namespace MeuVirtualMonitor.Tests
             for (var espera = 0; espera < 60; espera++)
             {
                 var novos = Directory.GetFiles(_pasta, "*.pdf").Except(antes).OrderBy(File.GetLastWriteTime).ToArray();
-                if (novos.Length >= quantidade && novos.All(Pronto))
+                if (novos.Length > 0 && novos.All(Pronto))
                     return novos.Select(pdf => Rodar("pdftotext", $"-layout \"{pdf}\" -")).ToArray();
                 Thread.Sleep(500);
             }

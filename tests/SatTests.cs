@@ -26,10 +26,10 @@ namespace MeuVirtualMonitor.Tests
 
         static string Campo(string retorno, string campo) => retorno.GetItemXml(campo);
 
-        static string Vender(string arquivo, string extra = "")
+        static string Vender(string arquivo)
         {
             string retorno = null;
-            var paginas = PdfImpresso.Paginas(() => retorno = PdfImpresso.Executar("SAT", "enviarDadosVenda", Parametros + extra + $"<dadosVenda><![CDATA[{Venda}]]></dadosVenda>", arquivo).Retorno);
+            var paginas = PdfImpresso.Paginas(() => retorno = PdfImpresso.Executar("SAT", "enviarDadosVenda", Parametros + $"<dadosVenda><![CDATA[{Venda}]]></dadosVenda>", arquivo).Retorno);
             Assert.Contains("TOTAL R$ 8.75", paginas[0]);
             return retorno;
         }
